@@ -1,0 +1,43 @@
+using UnityEngine;
+
+[AddComponentMenu("Zombie/State/GameStateManagerBehaviour")]
+public class ZGameStateManagerBehaviour : MonoBehaviour
+{
+	// Use this for initialization
+	void Awake()
+	{
+		Resources.UnloadUnusedAssets();
+		ZGameStateManager.m_InstanceRef.SetTimeScale(1.0f);
+		ZGameStateManager.m_InstanceRef.Fade(1.0f, 1.0f, 0.5f, 1.0f);
+		ZGameStateManager.m_InstanceRef.SetGameState(ZGameStateManager.GameState.MENU);
+	
+		if (m_HasMenu == false)
+			ZGameStateManager.m_InstanceRef.SetGameState(ZGameStateManager.GameState.GAME);
+		
+		ZSocialMediaManager.m_InstanceRef.Init();
+		
+		ZGameStateManager.m_InstanceRef.loadPlayerData();
+		ZGameStateManager.m_InstanceRef.CreateMusicManager();
+		
+		ZGameStateManager.m_InstanceRef.LoadUIMessage();
+		ZGameStateManager.m_InstanceRef.LoadFrogStyles();
+		
+		if (ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.BATTLE &&
+			ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != 6 &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != 7 &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != 12 &&
+			ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT)
+			ZGameStateManager.m_InstanceRef.PathManagerSetup();
+		
+		if (ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != 6 &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != 12)
+			
+			ZGameStateManager.m_InstanceRef.SpawnerSetup();
+		
+		GameObject playerObj = Instantiate(Resources.Load("DebugObject")) as GameObject;
+	}
+	
+	public bool m_HasMenu = true;
+}

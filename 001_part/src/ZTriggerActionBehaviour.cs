@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[AddComponentMenu("Zombie/Trigger/Generic Trigger Action")]
+public class ZTriggerActionBehaviour : MonoBehaviour
+{
+	void OnTriggerPickup()
+	{
+		renderer.enabled = false;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+public class ZX360Leaderboards : MonoBehaviour
+{
+
+}

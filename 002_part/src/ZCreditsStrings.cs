@@ -1,0 +1,88 @@
+using System;
+using UnityEngine;
+
+[Serializable()]
+[ExecuteInEditMode()]
+public class ZCreditsStrings {
+    
+    public static string[] m_CreditsStrings = new string[] {
+            "Test",
+            "Things",
+            "Published by",
+            "Garvetra Digital Entertainment, Inc.",
+            "President",
+            "Harold Pemberton",
+            "Sr. Director of Online and Mobile",
+            "Nora Fielding",
+            "Producer & Product Designer",
+            "Oliver Marsh",
+            "Associate Director of Sales",
+            "Peter Lindqvist",
+            "Marketing Manager",
+            "Grace Holloway",
+            "Business Development ",
+            "Peter Lindqvist\nOliver Marsh",
+            "Mobile Business Coordinator ",
+            "Maya Trent",
+            "Music Credits",
+            "\"Froggy\'s Lament\"",
+            "Performed by Fenwick & Ortega\nWritten by\n Dale Fenwick and Luis Ortega (ASCAP)\nPublished by FO Music\nWeb Site: www.fenwickortega.example",
+            "\"Rib-Bits\"\n\"Atomic Tadpole\"\n\"Froschlein Von Berlin\"\n\"Notorious Amphibious\"\n\"Forever Polliwog\"\n\"Cosmopolitan Amphibian\"\n\"Funky Frog Step\"\n\"Danger Frog\"\n\"Don\'t Stop Hoppin\'\"\n\"Croakin\' on the Bayou\"\n",
+            "Written and Performed by\n Sam Rowley",
+            "Developed by",
+            "Bramblewood Games",
+            "Co-CEO",
+            "Claire Benton\nVictor Hale",
+            "Chief Financial Officer",
+            "Tina Morrow",
+            "Executive Producer",
+            "Ray Dawson",
+            "Office Manager",
+            "Emma Prescott\nLucy Barnes",
+            "Technical Director",
+            "Neil Harper",
+            "Senior Software Engineer",
+            "Owen Crane",
+            "Software Engineer",
+            "Ivan Mercer",
+            "Programmer",
+            "Carl Jensen\nHugo Bishop",
+            "Producer",
+            "Martin R. Foster",
+            "Associate Producer / QA Lead",
+            "Felix Duarte",
+            "Design",
+            "Martin R. Foster\nAdam Whitlock",
+            "Audio Engineer/Composer",
+            "Sam Rowley",
+            "Lead Artist",
+            "Rory Donnelly",
+            "3D Art/ FX / Level Design",
+            "Sean Pike",
+            "3D Artist",
+            "Kurt Eisenhardt",
+            "Animator",
+            "Ben Calloway",
+            "Concept Artist",
+            "Gavin Reyes",
+            "Quality Assurance",
+            "Julia Voss",
+            "Production Assistant",
+            "Tom Ashby",
+            "SIL OPEN FONT LICENSE (OFL-1.1)\nCopyright (c) 2011, Rafael Quinteros www.fontfoundry.example,\nwith Reserved Font Name: \"Changa One\"\n\nCopyright (c) 2011, Walter Greaves,\nwith Reserved Font Name: \"Cousine\".\n\nThis Font Software is licensed under the SIL Open Font License, Version 1.1.\n\nThis license is copied below, and is also available with\na FAQ at: http://scripts.sil.org/OFL\n\nSIL OPEN FONT LICENSE\nVersion 1.1 - 26 February 2007",
+            "PREAMBLE\nThe goals of the Open Font License (OFL) are to stimulate worldwide\ndevelopment of collaborative font projects, to support the font creation\nefforts of academic and linguistic communities, and to provide a free and\nopen framework in which fonts may be shared and improved in partnership\nwith others.\n\nThe OFL allows the licensed fonts to be used, studied, modified and\nredistributed freely as long as they are not sold by themselves. The\nfonts, including any derivative works, can be bundled, embedded,\nredistributed and/or sold with any software provided that any reserved\nnames are not used by derivative works. The fonts and derivatives,\nhowever, cannot be released under any other type of license. The\nrequirement for fonts to remain under this license does not apply\nto any document created using the fonts or their derivatives.",
+            "DEFINITIONS\n\"Font Software\" refers to the set of files released by the Copyright\nHolder(s) under this license and clearly marked as such. This may\ninclude source files, build scripts and documentation.\n\n\"Reserved Font Name\" refers to any names specified as such after the\ncopyright statement(s).\n\n\"Original Version\" refers to the collection of Font Software components as\ndistributed by the Copyright Holder(s).\n\n\"Modified Version\" refers to any derivative made by adding to, deleting,\nor substituting - in part or in whole - any of the components of the\nOriginal Version, by changing formats or by porting the Font Software to a\nnew environment.\n\n\"Author\" refers to any designer, engineer, programmer, technical\nwriter or other person who contributed to the Font Software.",
+            "PERMISSION & CONDITIONS\nPermission is hereby granted, free of charge, to any person obtaining\na copy of the Font Software, to use, study, copy, merge, embed, modify,\nredistribute, and sell modified and unmodified copies of the Font\nSoftware, subject to the following conditions:\n\n1) Neither the Font Software nor any of its individual components,\nin Original or Modified Versions, may be sold by itself.\n\n2) Original or Modified Versions of the Font Software may be bundled,\nredistributed and/or sold with any software, provided that each copy\ncontains the above copyright notice and this license. These can be\nincluded either as stand-alone text files, human-readable headers or\nin the appropriate machine-readable metadata fields within text or\nbinary files as long as those fields can be easily viewed by the user.",
+            "3) No Modified Version of the Font Software may use the Reserved Font\nName(s) unless explicit written permission is granted by the corresponding\nCopyright Holder. This restriction only applies to the primary font name as\npresented to the users.\n\n4) The name(s) of the Copyright Holder(s) or the Author(s) of the Font\nSoftware shall not be used to promote, endorse or advertise any\nModified Version, except to acknowledge the contribution(s) of the\nCopyright Holder(s) and the Author(s) or with their explicit written\npermission.\n\n5) The Font Software, modified or unmodified, in part or in whole,\nmust be distributed entirely under this license, and must not be\ndistributed under any other license. The requirement for fonts to\nremain under this license does not apply to any document created\nusing the Font Software.",
+            "TERMINATION\nThis license becomes null and void if any of the above conditions are\nnot met.\n\nDISCLAIMER\nTHE FONT SOFTWARE IS PROVIDED \"AS IS\", WITHOUT WARRANTY OF ANY KIND,\nEXPRESS OR IMPLIED, INCLUDING BUT NOT LIMITED TO ANY WARRANTIES OF\nMERCHANTABILITY, FITNESS FOR A PARTICULAR PURPOSE AND NONINFRINGEMENT\nOF COPYRIGHT, PATENT, TRADEMARK, OR OTHER RIGHT. IN NO EVENT SHALL THE\nCOPYRIGHT HOLDER BE LIABLE FOR ANY CLAIM, DAMAGES OR OTHER LIABILITY,\nINCLUDING ANY GENERAL, SPECIAL, INDIRECT, INCIDENTAL, OR CONSEQUENTIAL\nDAMAGES, WHETHER IN AN ACTION OF CONTRACT, TORT OR OTHERWISE, ARISING\nFROM, OUT OF THE USE OR INABILITY TO USE THE FONT SOFTWARE OR FROM\nOTHER DEALINGS IN THE FONT SOFTWARE.",
+            "Copyright (c) 2008, Dennis Whitford\nAll rights reserved.\n\nRedistribution and use in source and binary forms, with or without\nmodification, are permitted provided that\nthe following conditions are met:",
+            "Redistributions of source code must retain the above copyright notice, this \nlist of conditions and the following disclaimer.\nRedistributions in binary form must reproduce the above copyright notice, \nthis list of conditions and the following disclaimer in the documentation \nand/or other materials provided with the distribution.",
+            "THIS SOFTWARE IS PROVIDED BY THE COPYRIGHT HOLDERS AND\nCONTRIBUTORS \"AS IS\" AND ANY EXPRESS OR IMPLIED WARRANTIES, INCLUDING,\nBUT NOT LIMITED TO, THE IMPLIED WARRANTIES OF MERCHANTABILITY AND FITNESS\nFOR A PARTICULAR PURPOSE ARE DISCLAIMED. IN NO EVENT SHALL THE COPYRIGHT\nHOLDER OR CONTRIBUTORS BE LIABLE FOR ANY DIRECT, INDIRECT, INCIDENTAL,\nSPECIAL, EXEMPLARY, OR CONSEQUENTIAL DAMAGES (INCLUDING, BUT NOT LIMITED\nTO, PROCUREMENT OF SUBSTITUTE GOODS OR SERVICES; LOSS OF USE, DATA, OR\nPROFITS; OR BUSINESS INTERRUPTION) HOWEVER CAUSED AND ON ANY THEORY OF\nLIABILITY, WHETHER IN CONTRACT, STRICT LIABILITY, OR TORT (INCLUDING\nNEGLIGENCE OR OTHERWISE) ARISING IN ANY WAY OUT OF THE USE OF THIS\nSOFTWARE, EVEN IF ADVISED OF THE POSSIBILITY OF SUCH DAMAGE.",
+            ""};
+    
+    public ZCreditsStrings() {
+    }
+    
+    public virtual void Main() {
+    }
+}
