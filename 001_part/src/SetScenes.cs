@@ -15,8 +15,8 @@ public class SetScenes : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.Contra, m_Contra);
-		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.EightBit, m_EightBit);
-		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.Tron, m_Tron);
+		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.CONTRA, m_Contra);
+		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.EIGHT_BIT, m_EightBit);
+		ZGameStateManager.m_InstanceRef.SetScene((uint)ZGameStateManager.LevelType.TRON, m_Tron);
 	}
 }

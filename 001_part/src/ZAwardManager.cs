@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class ZAwardManager 
 {
+	public enum AwardEnums
+	{
+		AWARD_HOPPY_GO_LUCKY,
+		AWARD_3D_COLLECTOR,
+		AWARD_DLC_FLYER
+	}
+	
+
 	public static void WriteScore(uint board, uint score)
 	{
 		Debug.Log("Award Manager Write Score");

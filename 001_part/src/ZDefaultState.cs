@@ -69,7 +69,7 @@ public class ZDefaultState : ZGameModeState
             particle.transform.position = m_PlayerState.transform.position;
 
             ZGameStateManager.m_InstanceRef.AddToScore(500, (uint)m_PlayerState.m_PlayerId);
-            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZStatType.FLIES_EATEN, 1);
+            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
             Object.Destroy(gobj);
         }
         else if (gobj.name == "LadyFrog(Clone)")
@@ -100,7 +100,7 @@ public class ZDefaultState : ZGameModeState
         // Set this player's lady frog state
         if (m_Particles && m_Particles.GetLadyFrogCount() > 0 && ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.GOAL_CAPTURE)
         {
-            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZStatType.LADYFROGS, (uint)m_Particles.GetLadyFrogCount());
+            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.LADY_FROGS, (uint)m_Particles.GetLadyFrogCount());
             ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint(ZAudioManager.ZSoundEffect.SE_LadyFrogOneHome, m_PlayerState.transform.position);
 			// Add score for ladyfrog
 			ZGameStateManager.m_InstanceRef.AddToScore(500, (uint)m_PlayerState.m_PlayerId);

@@ -126,8 +126,8 @@ public class ZFrogSpawner : MonoBehaviour, ZIGameStateListener {
             if (playerState)
             {
                 playerState.m_PlayerSpawn = spawnLocation;
-                playerState.m_PlayerId = (uint)i;
-                playerState.m_TwoFrogId = (uint)i;
+                playerState.m_PlayerId = i;
+                playerState.m_TwoFrogId = i;
                 playerState.m_GoalSpawn = m_SpawnLocations[0];
             }
 

@@ -8,5 +8,5 @@ public class ZGamePlayerState
     public float m_Time;
     public uint m_DeltaScore;
     public uint m_NextLife;
-    public uint[] m_Stats = new uint[9];
+    public uint[] m_Stats = new uint[10];
 }

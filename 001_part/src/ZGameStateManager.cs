@@ -53,6 +53,13 @@ public class ZGameStateManager
 		MENU,
 		BATTLE,
 		CREDIT = 12
+	};
+	
+	//! Paint tiles: 1 to 4 are the pattern's colours, painted is the material after them.
+	public enum FrogState
+	{
+		STATE_NONE = 0,
+		STATE_PAINTED = 5
 	}
 	public delegate void TimeChange();
 	public event TimeChange m_TimeScaleObjects;

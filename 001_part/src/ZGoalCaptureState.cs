@@ -62,8 +62,8 @@ public class ZGoalCaptureState : ZGameModeState
 			GameObject.Destroy((UnityEngine.Object)gobj);
 			m_PlayerState.ParticleRendererVisible("FlyPowerupParticle", true);
 			
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.ZStats.STATS_FLY_PICKUP, 1);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.ZStats.STATS_POWERUPS_USED, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.POWERUP, 1);
 			
 			m_PlayerState.OnSpawnFlyParticle();
 		}
@@ -91,7 +91,7 @@ public class ZGoalCaptureState : ZGameModeState
 	public override void OnGoal(GameObject gobj)
 	{
 		m_PlayerState.ResetRowsVisited();
-		ZGameStateManager.m_InstanceRef.AddToScore((uint)ZGameStateManager.ZScoreValue.SCORE_GOAL_REACHED, (uint)m_PlayerState.m_PlayerId);
+		ZGameStateManager.m_InstanceRef.AddToScore(500, (uint)m_PlayerState.m_PlayerId);
 		ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint(ZAudioManager.ZSoundEffect.SE_FrogHomeReached, m_PlayerState.transform.position);
 		
 		ResetLadyFrog();

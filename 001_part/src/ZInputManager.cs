@@ -63,34 +63,34 @@ public class ZInputManager
 		
 		if (Input.GetAxis(AnalogStickX) < -MOVE_TOLERANCE) // left
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_LEFT;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_RIGHT;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eLeftStickLeft;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickRight;
 		} 
 		else if (Input.GetAxis(AnalogStickX) > MOVE_TOLERANCE) // right
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_RIGHT;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_LEFT;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eLeftStickRight;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickLeft;
 		}
 		else
 		{
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_LEFT;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_RIGHT;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickLeft;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickRight;
 		}
 		
 		if (Input.GetAxis(AnalogStickY) < -MOVE_TOLERANCE) // down
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_DOWN;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_UP;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eLeftStickDown;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickUp;
 		} 
 		else if (Input.GetAxis(AnalogStickY) > MOVE_TOLERANCE) // up
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_UP;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_DOWN;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eLeftStickUp;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickDown;
 		}
 		else
 		{
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_UP;
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L_STICK_DOWN;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickUp;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eLeftStickDown;
 		}
 		
 	}
@@ -106,17 +106,17 @@ public class ZInputManager
 		
 		if (Input.GetAxis(leftTrigger) != 0)
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_R1;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eShoulderRight;
 		} 
 		else
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_R1;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eShoulderRight;
 		
 		if (inputRight < 0.0f) 
 		{
-			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.BUTTON_L1;
+			joystick.m_Event.m_ButtonPress |= (uint)ZJoystickEvent.DigitalButtons.eShoulderLeft;
 		}
 		else
-			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.BUTTON_L1;
+			joystick.m_Event.m_ButtonPress &= (uint)~ZJoystickEvent.DigitalButtons.eShoulderLeft;
 	}
 	
 	public string FindInputStringForButton(uint joystickId, ZJoystickEvent.DigitalButtons button) 

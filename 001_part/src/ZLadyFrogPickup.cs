@@ -26,7 +26,7 @@ public class ZLadyFrogPickup : MonoBehaviour
 	void Update ()
 	{
 		// Don't update if we just start the level or the game is paused
-		if (ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.START 
+		if (ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.MENU 
 			|| ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.OPTIONS)
 		{
 			SafeDestroy();

@@ -81,8 +81,8 @@ public class ZLadyFrogState : ZGameModeState
 			}
 			
 			GameObject.Destroy((UnityEngine.Object)gobj);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.ZStats.STATS_FLY_PICKUP, 1);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.ZStats.STATS_POWERUPS_USED, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.POWERUP, 1);
 			m_PlayerState.OnSpawnFlyParticle();
 		}		
 		
@@ -118,9 +118,9 @@ public class ZLadyFrogState : ZGameModeState
 		if(m_Particles && m_Particles.GetLadyFrogCount() > 0)
 		{
 			GameCenterBinding.reportAchievement("Game_Lilly", 100);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.ZStats.STATS_FROGS_ADDED, (uint)m_Particles.GetLadyFrogCount());
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.LADY_FROGS, (uint)m_Particles.GetLadyFrogCount());
 			
-			ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint((ZAudioManager.ZSoundEffect)((int)ZAudioManager.ZSoundEffect.SE_LadyFrog1000Homes + m_Particles.GetLadyFrogCount()-1), m_PlayerState.transform.position);
+			ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint((ZAudioManager.ZSoundEffect)((int)ZAudioManager.ZSoundEffect.SE_LadyFrogOneHome + m_Particles.GetLadyFrogCount()-1), m_PlayerState.transform.position);
 
 			GameObject effect = null;
 			int ladyFrogCount = m_PlayerState.GetLadyFrogCount();

@@ -67,7 +67,7 @@ public class ZMenuInGame : MonoBehaviour, ZIGameStateListener
 	/// </summary>
 	void ShowPauseMenu()
 	{
-		if ( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.START )
+		if ( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.MENU )
 			return;
 		ZGameStateManager.m_InstanceRef.Fade(1.0f, -1.0f, 0.5f);
 		ZGameStateManager.m_InstanceRef.SetTimeScale(0.0f);

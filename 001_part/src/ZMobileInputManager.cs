@@ -156,19 +156,19 @@ public class ZMobileInputManager
 	{
 		if(currentSwipe == SwipeDirection.Swipe_Up)
 		{
-			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeUp;	
+			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickUp;	
 		}
 		else if(currentSwipe == SwipeDirection.Swipe_Down)
 		{
-			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeDown;	
+			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickDown;	
 		}
 		else if(currentSwipe == SwipeDirection.Swipe_Left)
 		{
-			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeLeft;	
+			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickLeft;	
 		}
 		else if(currentSwipe == SwipeDirection.Swipe_Right)
 		{
-			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeRight;	
+			SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickRight;	
 		}
 		else if(currentSwipe == SwipeDirection.Swipe_None)
 		{
@@ -225,12 +225,12 @@ public class ZMobileInputManager
 					if(SwipeDisplacement.y > 15)
 					{
 						currentSwipe = SwipeDirection.Swipe_Up;
-						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeUp;
+						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickUp;
 					}
 					else if(SwipeDisplacement.y < -15)
 					{
 						currentSwipe = SwipeDirection.Swipe_Down;
-						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeDown;
+						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickDown;
 					}
 					else
 					{
@@ -243,12 +243,12 @@ public class ZMobileInputManager
 					if(SwipeDisplacement.x > 15)
 					{
 						currentSwipe = SwipeDirection.Swipe_Right;
-						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeRight;
+						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickRight;
 					}
 					else if(SwipeDisplacement.x < -15)
 					{
 						currentSwipe = SwipeDirection.Swipe_Left;
-						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eSwipeLeft;
+						SwipeEvents.m_ButtonPress = SwipeEvents.m_ButtonPress | (uint)ZJoystickEvent.DigitalButtons.eLeftStickLeft;
 					}
 					else
 					{

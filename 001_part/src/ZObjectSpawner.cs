@@ -23,7 +23,7 @@ public class ZObjectSpawner : MonoBehaviour {
     }
 
     public void OnUpdate( ref GameObject[] spawnLocations ) {
-        if( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.WAIT ||
+        if( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.MENU ||
             ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.OPTIONS ) {
             return;
         }

@@ -80,12 +80,12 @@ public class ZRoundEndScreen : MonoBehaviour
             m_RoundText.text = "Next Round = " + (ZGameStateManager.m_InstanceRef.GetRoundNumber() + 1);
             if (ZGameStateManager.m_InstanceRef.GetNumPlayers() == 1)
             {
-                ZStringManager.StringId roundText_StringId = (ZStringManager.StringId)((int)ZStringManager.StringId.IG_FasterCarsFewerLogsCrocinRiver + (int)ZGameStateManager.m_InstanceRef.GetRoundNumber() - 1);
+                ZStringManager.StringId roundText_StringId = (ZStringManager.StringId)((int)ZStringManager.StringId.MM_SingleRoundInfo2 + (int)ZGameStateManager.m_InstanceRef.GetRoundNumber() - 1);
                 m_RoundChangeText.text = ZStringManager.GetLocalizedString(roundText_StringId);
             }
             else
             {
-                ZStringManager.StringId roundText_StringId = (ZStringManager.StringId)((int)ZStringManager.StringId.LvlNextRound_BulletFasterCars_BulletFewerLogs_P2IncreasedEnemies_BulletCroc + (int)ZGameStateManager.m_InstanceRef.GetRoundNumber() - 1);
+                ZStringManager.StringId roundText_StringId = (ZStringManager.StringId)((int)ZStringManager.StringId.MM_RoundInfo2 + (int)ZGameStateManager.m_InstanceRef.GetRoundNumber() - 1);
                 m_RoundChangeText.text = ZStringManager.GetLocalizedString(roundText_StringId);
             }
 

@@ -26,7 +26,7 @@ public class ZSpawnLadyFrog : MonoBehaviour {
 	
 	//! Spawn each LadyFrog after specific wait time.
 	void Update () {
-		if( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.WAIT ||
+		if( ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.MENU ||
 			ZGameStateManager.m_InstanceRef.GetGameState() == ZGameStateManager.GameState.OPTIONS ) {
 			return;
 		}

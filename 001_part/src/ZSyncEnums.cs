@@ -81,15 +81,10 @@ public interface ZIAwardListener
 	CROC_DEATH,
 	SNAKE_DEATH,
 	WATER_DEATH,
-    POWERUP
+    POWERUP,
+	GOALS
 }
 
-public enum PickupType
-{
-    INVERT,
-    FREEZE,
-    TELEPORT
-}
 	
 public interface ZSpawner
 {
@@ -165,7 +160,7 @@ public interface ZPathPlatformRider
 
 public struct ZJoystickEvent
 {
-	public enum DigitalButtons : int
+	public enum DigitalButtons : uint
 	{
 		eNone				=	0,
 		eButtonTop			=	(1<<0),

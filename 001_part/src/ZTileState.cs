@@ -82,8 +82,8 @@ public class ZTileState : ZGameModeState
                 m_PlayerState.OnUsePowerup();
             }
             GameObject.Destroy(gobj);
-            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.PlayerStatistics.NUM_FLIES, 1);
-            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.PlayerStatistics.NUM_DEATHS, 1);
+            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
+            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.DEATHS, 1);
             m_PlayerState.OnSpawnFlyParticle();
         }
 
@@ -106,7 +106,7 @@ public class ZTileState : ZGameModeState
 
     public override void OnGoal(GameObject gobj)
     {
-        ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.PlayerStatistics.NUM_GOALS, 1);
+        ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.GOALS, 1);
         ZGameStateManager.m_InstanceRef.AddToScore(500, (uint)m_PlayerState.m_PlayerId);
         ResetLadyFrog();
 

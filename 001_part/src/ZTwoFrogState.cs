@@ -86,7 +86,7 @@ public class ZTwoFrogState : ZGameModeState
 
         if (gobj.name == "Fly(Clone)")
         {
-            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZGameStateManager.PlayerStatistics.NUM_FLIES, 1);
+            ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
             ZGameStateManager.m_InstanceRef.AddToScore(500, (uint)m_PlayerState.m_PlayerId);
             GameObject.Destroy(gobj);
         }

@@ -1,0 +1,56 @@
+/*
+ * The controller of a computer frog: the input managers keep it among their joysticks and call
+ * CalculateMovement each frame. It hops toward the pickup last spawned (m_Pickup) and, with none,
+ * up the board toward the goals; it lets go between hops as a player does, since the frog only hops
+ * again after the buttons are released. A hop into a blocking volume or the water is not taken.
+ */
+using UnityEngine;
+
+public class ZFrogAIPlayer : ZJoystickInstance
+{
+	public static GameObject m_Pickup;
+
+	private ZPlayerStateBehaviour m_Player;
+
+	public ZFrogAIPlayer(uint id) : base(id)
+	{
+		m_Ai = true;
+	}
+
+	public void Initialize(ZPlayerStateBehaviour player)
+	{
+		m_Player = player;
+	}
+
+	public void CalculateMovement()
+	{
+		if (m_Event.m_ButtonPress != 0 || !m_Player)
+		{
+			m_Event.m_ButtonPress = 0;
+			return;
+		}
+
+		Vector3 position = m_Player.transform.position;
+		Vector3 toTarget = m_Pickup ? m_Pickup.transform.position - position : Vector3.forward;
+		Vector3 dir;
+		ZJoystickEvent.DigitalButtons button;
+
+		if (Mathf.Abs(toTarget.x) > Mathf.Abs(toTarget.z))
+		{
+			dir = toTarget.x > 0 ? Vector3.right : Vector3.left;
+			button = toTarget.x > 0 ? ZJoystickEvent.DigitalButtons.eLeftStickRight : ZJoystickEvent.DigitalButtons.eLeftStickLeft;
+		}
+		else
+		{
+			dir = toTarget.z < 0 ? Vector3.back : Vector3.forward;
+			button = toTarget.z < 0 ? ZJoystickEvent.DigitalButtons.eLeftStickDown : ZJoystickEvent.DigitalButtons.eLeftStickUp;
+		}
+
+		if (ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f))
+		{
+			return;
+		}
+
+		m_Event.m_ButtonPress = (uint)button;
+	}
+}
