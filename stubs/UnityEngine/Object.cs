@@ -44,7 +44,10 @@ namespace UnityEngine
 				if (go.active)
 					foreach (Component c in go.m_Components)
 						if (type.IsInstanceOfType(c)) found.Add(c);
-			return found.ToArray();
+			// typed as the game casts it, e.g. (ZPlayerStateBehaviour[])
+			Array typed = Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
+			return (Object[])typed;
 		}
 	}
 

@@ -1,0 +1,74 @@
+// The start and the menus, run as the start runs them: scenes by name, frames, menu buttons.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	public MenuTests()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Scenes.Hook();
+	}
+
+	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
+
+	static void Press(string button)
+	{
+		foreach (GameObject go in Engine.SceneObjects()) go.SendMessage(button, SendMessageOptions.DontRequireReceiver);
+		Frames(20);
+	}
+
+	[Fact]
+	public void TitleCardsThenAClickLeadToTheMainMenuWithAProfile()
+	{
+		Engine.LoadScene(Scenes.First, false);
+		Frames(200);
+		Input.SetMouse(0, true); Frames(1);
+		Input.SetMouse(0, false); Frames(40);
+		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
+		Assert.True(File.Exists(Application.persistentDataPath + "/profiles.xml"));
+	}
+
+	[Fact]
+	public void ClassicModeAndALevelLoadThatLevelThroughTheLoadingScenes()
+	{
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(2);
+		Press("OnPlayClassic");
+		Press("On8bit");
+		Press("OnPlay");
+		Frames(120);
+		Assert.Equal(ZGameStateManager.GameMode.HI_SCORE, ZGameStateManager.m_InstanceRef.GetGameMode());
+		Assert.Equal("PR_8bit_01", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void EnterCodeStartsOverOnAWrongPressAndUnlocksOnTheWholeSequence()
+	{
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(2);
+		Mobile_EnterCode code = (Mobile_EnterCode)Object.FindObjectOfType(typeof(Mobile_EnterCode));
+		ZGameStateManager.m_InstanceRef.m_ProfileData.Unlocked_Contra = false;
+		Press("onUp");
+		Press("onA");
+		Assert.Equal("Incorrect Code. Please retry!", code.Msg.text);
+		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Press("on" + (k.ToString().Length == 1 ? k.ToString() : k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower()));
+		Assert.True(ZGameStateManager.m_InstanceRef.m_ProfileData.Unlocked_Contra);
+		Assert.Contains("Unlocked_Contra>true", File.ReadAllText(Application.persistentDataPath + "/profiles.xml"));
+	}
+
+	[Fact]
+	public void MusicVolumeStepsWithinItsBoundsAndIsKeptInTheProfile()
+	{
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(2);
+		for (int i = 0; i < 12; i++) Press("OnMusicVolLeft");
+		float low = ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume;
+		Assert.InRange(low, 0.0f, 0.11f);
+		Press("OnMusicVolRight");
+		Assert.InRange(ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume, low + 0.09f, low + 0.11f);
+		Assert.Equal(ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume, ZAudioManager.m_InstanceRef.m_GlobalMusicVolume, 3);
+	}
+}
