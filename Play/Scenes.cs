@@ -13,6 +13,12 @@ public static class Scenes
 		Mobile_EnterCode.KCode.LEFT, Mobile_EnterCode.KCode.RIGHT, Mobile_EnterCode.KCode.LEFT, Mobile_EnterCode.KCode.RIGHT,
 		Mobile_EnterCode.KCode.B, Mobile_EnterCode.KCode.A };
 	const int TouchLayer = 17;
+	// the level scenes of ZGameStateManager.m_Levels that hold a board
+	static readonly string[] Levels = { "PR_Castlevania_01", "PR_Contra_01", "PR_DDR_01", "PR_8bit_01", "PR_TRN_01", "Tron_Paint01",
+		"Castlevania_Battle", "Contra_Battle", "DDR_Battle", "8bit_Battle", "Tron_Battle" };
+	// the board: 13 rows of one unit from z = -20.5, road below the median row 6, river above it,
+	// the goals on the top row; x runs from -10 to 10
+	const float BottomZ = -20.5f;
 
 	public static void Hook()
 	{
@@ -74,7 +80,10 @@ public static class Scenes
 			case "HowToPlay": HowToPlay(); break;
 			case "UnloadResources": Obj("_Unload", null).AddComponent<ZLoadScreenBehaviour>(); break;
 			case "Loading": Obj("_Loading", null).AddComponent<ZLoadScreen>(); break;
-			default: Console.WriteLine("the start has no scene " + name); break;
+			default:
+				if (Array.IndexOf(Levels, name) >= 0) Level();
+				else Console.WriteLine("the start has no scene " + name);
+				break;
 		}
 	}
 
@@ -152,6 +161,100 @@ public static class Scenes
 		code.Msg = Text("Message", master.CodeMenu, "").GetComponent<TextMesh>();
 	}
 
+	static GameObject Box(string name, GameObject parent, Vector3 position, Vector3 size, bool trigger)
+	{
+		GameObject go = Obj(name, parent);
+		go.transform.position = position;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		return go;
+	}
+
+	static void Level()
+	{
+		GameObject path = Obj("_CameraPath", null);
+		ZSyncPathBehaviour cameraPath = path.AddComponent<ZSyncPathBehaviour>();
+		cameraPath.m_Waypoints = new Transform[] { Obj("CameraPoint", path).transform };
+		cameraPath.m_Waypoints[0].position = new Vector3(0, 12, -24);
+		GameObject rig = Obj("CameraRig", null), dolly = Obj("Dolly", rig);
+		rig.transform.position = cameraPath.m_Waypoints[0].position;
+		ZSyncPathCameraBehaviour rigPath = rig.AddComponent<ZSyncPathCameraBehaviour>();
+		rigPath.m_GObj = dolly;
+		rigPath.m_Path = cameraPath;
+		rigPath.m_Target = cameraPath.m_Waypoints[0];
+		GameObject camera = Camera("Main Camera", "MainCamera");
+		camera.transform.parent = dolly.transform;
+		Camera("UI Camera", "UI_Cam");
+		Manager(true);
+
+		// water under the river rows, a blocking volume along each side of the board
+		Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9.5f), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
+		Box("BlockLeft", null, new Vector3(-11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
+		Box("BlockRight", null, new Vector3(11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
+		Box("BlockBottom", null, new Vector3(0, 0.5f, BottomZ - 1), new Vector3(24, 2, 1), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
+
+		// the lanes: five road paths and five river paths, each one unit deep, alternating direction
+		for (int row = 1; row < 12; row++)
+		{
+			if (row == 6) continue;
+			GameObject lane = Obj("Path" + row, null);
+			lane.transform.position = new Vector3(-9, 0.5f, BottomZ + row);
+			ZSyncPathBehaviour lanePath = lane.AddComponent<ZSyncPathBehaviour>();
+			lanePath.m_PathType = row < 6 ? ZSyncPathBehaviour.ZPathType.ROAD : ZSyncPathBehaviour.ZPathType.RIVER;
+			lanePath.m_Reverse = row % 2 == 0;
+			lanePath.m_Waypoints = new Transform[2];
+			for (int w = 0; w < 2; w++)
+			{
+				lanePath.m_Waypoints[w] = Obj("Waypoint" + w, lane).transform;
+				lanePath.m_Waypoints[w].localPosition = Vector3.zero;
+			}
+		}
+
+		// the goals along the top row
+		for (int g = 0; g < 5; g++)
+		{
+			GameObject goal = Box("Goal" + g, null, new Vector3(-8 + g * 4, 0.5f, BottomZ + 12), new Vector3(0.8f, 1, 0.8f), true);
+			goal.AddComponent<MeshRenderer>();
+			goal.AddComponent<ZNeoGoalTriggerBehaviour>().m_ViewModel = goal.renderer;
+		}
+
+		// the frog the spawner copies for each player, and the spawn points (the spawner's first sibling)
+		GameObject spawn = Obj("_FrogSpawn", null), points = Obj("SpawnPoints", spawn);
+		for (int i = 0; i < 5; i++) Obj("Spawn" + i, points).transform.position = new Vector3(i == 0 ? 0 : -3 + i * 1, 0.5f, BottomZ);
+		ZFrogSpawner spawner = Obj("FrogSpawner", spawn).AddComponent<ZFrogSpawner>();
+		spawner.m_FrogColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow };
+		spawner.m_BaseFrog = (GameObject)Resources.Load("Frog");
+
+		// the in-game menus and the HUD
+		GameObject menus = Obj("InGameMenu", null);
+		ZMenuInGame inGame = menus.AddComponent<ZMenuInGame>();
+		inGame.m_PauseMenu = Obj("PauseMenu", menus).AddComponent<ZMenuPage>();
+		inGame.m_GameEndMenu = Obj("GameEndMenu", menus).AddComponent<ZMenuPage>();
+		inGame.m_RoundEndMenu = Obj("RoundEndMenu", menus).AddComponent<ZMenuPage>();
+		inGame.m_InfoScreen = Obj("InfoScreen", menus).AddComponent<ZMenuStartTimer>();
+		inGame.PauseBtn = Sprite("PauseButton", menus);
+	}
+
+	// the frog prefab that the scene's spawner copies
+	static GameObject Frog()
+	{
+		GameObject frog = Box("Frog", null, Vector3.zero, new Vector3(0.6f, 0.6f, 0.6f), true);
+		frog.tag = "Player";
+		GameObject model = FrogModel("FrogModel", frog), trace = Obj("TraceAttachment", frog);
+		ZInputControllerBehaviour input = frog.AddComponent<ZInputControllerBehaviour>();
+		input.m_DollyForward = Obj("Forward", null).transform;
+		input.m_TraceAttachment = trace.transform;
+		input.m_ViewModel = model;
+		input.m_MeshSwapAnim = model.GetComponent<ZMeshSwapAnimationBehaviour>();
+		ZPathPlatformRiderBehaviour rider = frog.AddComponent<ZPathPlatformRiderBehaviour>();
+		rider.m_Trolley = frog;
+		rider.m_Rider = model;
+		ZPlayerStateBehaviour state = frog.AddComponent<ZPlayerStateBehaviour>();
+		state.m_PlayerPivot = frog.transform;
+		return frog;
+	}
+
 	static void HowToPlay()
 	{
 		GameObject root = Obj("HowToPlay", null);
@@ -171,7 +274,7 @@ public static class Scenes
 				for (int i = 0; i < 4; i++)
 				{
 					styles.m_NextGenMaterials[i] = new Material((Shader)null);
-					styles.m_MeshModels[i] = Obj("FrogModel" + i, go);
+					styles.m_MeshModels[i] = FrogModel("FrogModel" + i, go);
 					styles.m_GoalModels[i] = Obj("GoalModel" + i, go);
 					styles.m_GoalParticles[i] = Obj("GoalParticle" + i, go);
 					styles.m_HyperGoalParticles[i] = Obj("HyperGoalParticle" + i, go);
@@ -210,8 +313,84 @@ public static class Scenes
 			case "DebugObject":
 				go.AddComponent<ZDebugGameplay>();
 				break;
+			case "Frog":
+				return Frog();
+			case "ScoreWaypoints":
+				for (int i = 0; i < 4; i++) Obj("ScoreWaypoint" + i, go).transform.position = new Vector3(-9 + i * 6, 6, -10);
+				break;
+			case "FlyPowerup":
+				Obj("FlyPowerupParticle", go).AddComponent<ParticleRenderer>();
+				break;
+			case "_RoundSettings":
+			case "_TwoFrogRound":
+				for (int round = 0; round < 5; round++)
+				{
+					ZPathSettings settings = Obj("Round" + round, go).AddComponent<ZPathSettings>();
+					settings.m_PathSettings = new RoundSettings[11];
+					for (int p = 0; p < 11; p++)
+					{
+						RoundSettings lane = settings.m_PathSettings[p] = new RoundSettings();
+						bool road = p < 5;
+						lane.Spacing = road ? 7 : 6;
+						lane.Count = road ? 2 + round / 2 : 3;
+						lane.Speed = (road ? 2.0f : 1.5f) + 0.25f * round;
+					}
+				}
+				break;
+		}
+		if (path.StartsWith("Trolleys/"))
+		{
+			ZTrolleySettings trolleys = go.AddComponent<ZTrolleySettings>();
+			for (int p = 0; p < trolleys.m_Trolleys.Length; p++)
+			{
+				trolleys.m_Trolleys[p] = Obj("Trolley" + p, go).AddComponent<ZTrolleyCluster>();
+				// the models are prefabs of their own, not parts of the trolley
+				trolleys.m_Trolleys[p].m_Models.Add(p < 5 ? Car() : Log());
+			}
+		}
+		else if (path.StartsWith("Spawners/SpawnObjects/"))
+		{
+			foreach (string spawned in new[] { "Snake", "LadyFrog", "Fly", "CrocHead", "PowerUpFly" }) Obj(spawned, go);
+		}
+		else if (path.StartsWith("Spawners/"))
+		{
+			Obj("_SpawnLocations", go);
+			GameObject ladyFrogs = Obj("LadyFrogSpawner", go);
+			ladyFrogs.AddComponent<ZLogSpawner>();
+			ladyFrogs.AddComponent<ZLadyFrogCapSpawner>();
 		}
 		return go;
+	}
+
+	// the frog's model: a mesh for each step of the hop
+	static GameObject FrogModel(string name, GameObject parent)
+	{
+		GameObject model = Obj(name, parent);
+		ZMeshSwapAnimationBehaviour swap = model.AddComponent<ZMeshSwapAnimationBehaviour>();
+		swap.m_Meshes = new GameObject[2];
+		for (int i = 0; i < swap.m_Meshes.Length; i++) (swap.m_Meshes[i] = Obj("Mesh" + i, model)).AddComponent<MeshRenderer>();
+		return model;
+	}
+
+	// a car: rides its lane and kills the frog it touches
+	static GameObject Car()
+	{
+		GameObject car = Box("Car", null, Vector3.zero, new Vector3(1.5f, 1, 0.8f), true);
+		car.AddComponent<MeshRenderer>();
+		car.AddComponent<ZSyncPathAgentBehaviour>();
+		car.AddComponent<ZMovingDeathVolumeBehaviour>();
+		return car;
+	}
+
+	// a log: rides its lane and carries the frog on its platform
+	static GameObject Log()
+	{
+		GameObject log = Obj("Log", null);
+		log.tag = "Log";
+		log.AddComponent<MeshRenderer>();
+		log.AddComponent<ZSyncPathAgentBehaviour>();
+		Box("Platform", log, Vector3.zero, new Vector3(3, 1, 0.8f), true).AddComponent<ZPathPlatformBehaviour>();
+		return log;
 	}
 
 	static AudioClip Clip(string name)

@@ -9,7 +9,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name = "";
+		string m_Name = "";
+		public virtual string name { get { return m_Name; } set { m_Name = value; } }
 		internal bool m_Destroyed;
 		internal bool m_DestroyQueued;
 
@@ -78,8 +79,10 @@ namespace UnityEngine
 			get { return m_Active; }
 			set { if (m_Active != value) { m_Active = value; Engine.ActiveChanged(this); } }
 		}
+		// a prefab asset keeps its state: its copies start as it was made
 		public void SetActiveRecursively(bool state)
 		{
+			if (!m_InScene) return;
 			active = state;
 			foreach (Transform child in transform.m_Children.ToArray()) child.gameObject.SetActiveRecursively(state);
 		}
@@ -188,6 +191,8 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject m_GameObject;
+		// a component is named as its game object
+		public override string name { get { return m_GameObject != null ? m_GameObject.name : base.name; } set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
 		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
