@@ -44,7 +44,7 @@ public static class Program
 
 	static Vector3 At(string[] w, int i) { return new Vector3(float.Parse(w[i]), float.Parse(w[i + 1]), 0); }
 
-	static void Run(string[] w)
+	public static void Run(string[] w)
 	{
 		switch (w[0])
 		{

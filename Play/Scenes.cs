@@ -189,7 +189,7 @@ public static class Scenes
 		Manager(true);
 
 		// water under the river rows, a blocking volume along each side of the board
-		Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9.5f), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
+		Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
 		Box("BlockLeft", null, new Vector3(-11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockRight", null, new Vector3(11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockBottom", null, new Vector3(0, 0.5f, BottomZ - 1), new Vector3(24, 2, 1), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
@@ -214,7 +214,7 @@ public static class Scenes
 		// the goals along the top row
 		for (int g = 0; g < 5; g++)
 		{
-			GameObject goal = Box("Goal" + g, null, new Vector3(-8 + g * 4, 0.5f, BottomZ + 12), new Vector3(0.8f, 1, 0.8f), true);
+			GameObject goal = Box("Goal" + g, null, new Vector3(-8 + g * 4, 0.5f, BottomZ + 12), new Vector3(3.2f, 1, 0.8f), true);
 			goal.AddComponent<MeshRenderer>();
 			goal.AddComponent<ZNeoGoalTriggerBehaviour>().m_ViewModel = goal.renderer;
 		}
@@ -234,6 +234,15 @@ public static class Scenes
 		inGame.m_RoundEndMenu = Obj("RoundEndMenu", menus).AddComponent<ZMenuPage>();
 		inGame.m_InfoScreen = Obj("InfoScreen", menus).AddComponent<ZMenuStartTimer>();
 		inGame.PauseBtn = Sprite("PauseButton", menus);
+
+		GameObject timer = Obj("Timer", menus), bar = Obj("ScaleCenter", timer);
+		Obj("TimeBar", bar).AddComponent<MeshRenderer>();
+		Text("TimerText", timer, "");
+		ZTimerBehaviour timing = timer.AddComponent<ZTimerBehaviour>();
+		timing.m_TimeScale = timer.AddComponent<ZScaleAndFade>();
+		timing.m_TimeScale.m_ScaleObj = bar;
+		timing.m_BarScaleX = timing.m_BarScaleZ = 1.0f;
+		Text("RoundText", Obj("RoundDisplay", menus), "").transform.parent.gameObject.AddComponent<ZRoundDisplay>();
 	}
 
 	// the frog prefab that the scene's spawner copies
@@ -331,8 +340,8 @@ public static class Scenes
 					{
 						RoundSettings lane = settings.m_PathSettings[p] = new RoundSettings();
 						bool road = p < 5;
-						lane.Spacing = road ? 7 : 6;
-						lane.Count = road ? 2 + round / 2 : 3;
+						lane.Spacing = road ? 12 : 5;
+						lane.Count = road ? 1 + round / 2 : 4;
 						lane.Speed = (road ? 2.0f : 1.5f) + 0.25f * round;
 					}
 				}
@@ -414,7 +423,7 @@ public static class Scenes
 		foreach (Mobile_MasterMenu master in UnityEngine.Object.FindObjectsOfType(typeof(Mobile_MasterMenu)))
 			foreach (GameObject panel in new[] { master.MainMenu, master.PlayMenu, master.OptionsMenu, master.SelectLevelMenu, master.SoundTrackMenu, master.CodeMenu })
 				if (Mathf.Abs(panel.transform.localPosition.x) < 50) Console.WriteLine("menu shown: " + panel.name);
-		Console.WriteLine("profile: " + Application.persistentDataPath + "/profiles.xml");
+		Console.WriteLine("profile: " + Application.persistentDataPath + "/profiles.xml, hi score " + game.m_ProfileData.ach_score + ", contra unlocked " + game.m_ProfileData.Unlocked_Contra);
 	}
 
 	public static void PrintTexts()

@@ -1164,6 +1164,10 @@ public class ZGameStateManager
 		if( m_Players[ PlayerIndex ].m_Score > m_HighScore ) {
 			m_HighScore = m_Players[ PlayerIndex ].m_Score;
 		}
+		
+		if( m_Players[ PlayerIndex ].m_Score > m_ProfileData.ach_score ) {
+			m_ProfileData.ach_score = (int)m_Players[ PlayerIndex ].m_Score;
+		}
 	} //Add point
 	
 	public void SubtractFromScore (uint u, uint PlayerIndex)

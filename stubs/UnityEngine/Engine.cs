@@ -37,6 +37,8 @@ namespace UnityEngine
 		// clears everything, for a new run
 		public static void Reset()
 		{
+			// what the last run left is gone, as it would be in a new process
+			foreach (GameObject go in s_Objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
 			s_Objects.Clear(); s_Pending.Clear(); s_Destroy.Clear(); s_Invokes.Clear(); s_Touching.Clear(); s_Assets.Clear();
 			s_Defer = s_AssetDepth = 0; s_PendingLevel = null;
 			Time.Reset(); Input.Clear();
