@@ -238,6 +238,7 @@ public class ZGameStateManager
         profile.Unlocked_Contra = m_ProfileData.Unlocked_Contra;
 		
 		profileCollection.Profiles.Add(profile);
+		profileIndex = profileCollection.Profiles.Count - 1;
 		profileCollection.Save(saveFile);
 	}
 	
