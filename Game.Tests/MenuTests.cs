@@ -71,4 +71,40 @@ public class MenuTests
 		Assert.InRange(ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume, low + 0.09f, low + 0.11f);
 		Assert.Equal(ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume, ZAudioManager.m_InstanceRef.m_GlobalMusicVolume, 3);
 	}
+
+	static string Shown(string name)
+	{
+		foreach (TextMesh text in Object.FindObjectsOfType(typeof(TextMesh))) if (text.name.StartsWith(name)) return text.text;
+		return null;
+	}
+
+	[Fact]
+	public void HowToPlayCardsTurnWithSwipesAndMenuTextIsInTheSetLanguage()
+	{
+		Engine.LoadScene(Scenes.First, false);
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(2);
+		Assert.Equal("Play", Shown("PlayLabel"));
+		Program.Run(new[] { "button", "OnHowToPlay" });
+		Frames(5);
+		Assert.Equal("How to play 1", Shown("HowToPlayCard"));
+		Program.Run(new[] { "swipe", "right" });
+		Assert.Equal("How to play 2", Shown("HowToPlayCard"));
+		Program.Run(new[] { "swipe", "left" });
+		Program.Run(new[] { "swipe", "left" });
+		Assert.Equal("How to play 3", Shown("HowToPlayCard"));
+	}
+
+	[Fact]
+	public void CreditsRollThroughAndGoBackToTheMainMenu()
+	{
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(2);
+		Press("OnCredits");
+		Frames(130);
+		Assert.Equal("Credits", Application.loadedLevelName);
+		Assert.Contains(Shown("CreditText(Clone)"), ZCreditsStrings.m_CreditsStrings);
+		Frames(300);
+		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
+	}
 }

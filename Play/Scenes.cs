@@ -80,6 +80,7 @@ public static class Scenes
 			case "HowToPlay": HowToPlay(); break;
 			case "UnloadResources": Obj("_Unload", null).AddComponent<ZLoadScreenBehaviour>(); break;
 			case "Loading": Obj("_Loading", null).AddComponent<ZLoadScreen>(); break;
+			case "Credits": Credits(); break;
 			default:
 				if (Array.IndexOf(Levels, name) >= 0) Level();
 				else Console.WriteLine("the start has no scene " + name);
@@ -126,6 +127,7 @@ public static class Scenes
 		Mobile_MasterMenu master = root.AddComponent<Mobile_MasterMenu>();
 		master.MainMenu = Panel("MainMenu", root);
 		master.MainMenu.AddComponent<Mobile_MainMenu>();
+		Text("PlayLabel", master.MainMenu, "").AddComponent<ZLocalizedTextMeshBehaviour>().m_StringId = ZStringManager.StringId.MM_Play;
 		master.PlayMenu = Panel("PlayMenu", root);
 		master.PlayMenu.AddComponent<Mobile_PlayMenu>();
 		master.CreditsMenu = Panel("CreditsMenu", root);
@@ -262,6 +264,31 @@ public static class Scenes
 		ZPlayerStateBehaviour state = frog.AddComponent<ZPlayerStateBehaviour>();
 		state.m_PlayerPivot = frog.transform;
 		return frog;
+	}
+
+	// the credits roll: a line for each credits string, scrolling up the screen
+	static void Credits()
+	{
+		Camera("Main Camera", "MainCamera");
+		Manager(true);
+		GameObject root = Obj("Credits", null);
+		root.AddComponent<Credit_UI>();
+		ZCreditsPage page = root.AddComponent<ZCreditsPage>();
+		page.m_TextTemplate = Text("CreditText", null, "");
+		page.m_TextTemplate.transform.rotation = Quaternion.Euler(90, 0, 0);
+		page.m_TextTemplate.transform.position = new Vector3(0, 0, -5);
+		page.m_CreditsSpeed = 30.0f;
+		page.m_FadeOutHeight = 5.0f;
+		page.m_FadeSpeed = 5.0f;
+		Array ids = Enum.GetValues(typeof(ZCreditsManager.StringId));
+		page.m_Strings = new ZCreditsPage.ZStringSettings[ids.Length];
+		for (int i = 0; i < ids.Length; i++)
+		{
+			page.m_Strings[i] = new ZCreditsPage.ZStringSettings();
+			page.m_Strings[i].m_StringId = (ZCreditsManager.StringId)ids.GetValue(i);
+			page.m_Strings[i].m_Color = Color.white;
+			page.m_Strings[i].m_BlankSpace = 1.0f;
+		}
 	}
 
 	static void HowToPlay()
