@@ -227,6 +227,8 @@ public static class Scenes
 		ZFrogSpawner spawner = Obj("FrogSpawner", spawn).AddComponent<ZFrogSpawner>();
 		spawner.m_FrogColors = new Color[] { Color.green, Color.red, Color.blue, Color.yellow };
 		spawner.m_BaseFrog = (GameObject)Resources.Load("Frog");
+		// the volume around a battle frog that kills the frogs it runs into
+		Box("DeathVolume", spawner.gameObject, Vector3.zero, new Vector3(0.8f, 1, 0.8f), true).AddComponent<ZPlayerDeathVolume>();
 
 		// the in-game menus and the HUD
 		GameObject menus = Obj("InGameMenu", null);
@@ -354,6 +356,20 @@ public static class Scenes
 			case "ScoreWaypoints":
 				for (int i = 0; i < 4; i++) Obj("ScoreWaypoint" + i, go).transform.position = new Vector3(-9 + i * 6, 6, -10);
 				break;
+			case "Particles/LadyFrogParticles":
+				// the lady frogs a frog carries (ZFrogSteal), shown as particles
+				ZFrogSteal steal = go.AddComponent<ZFrogSteal>();
+				go.AddComponent<BoxCollider>().isTrigger = true;
+				steal.m_ParticleSystem = Obj("LadyFrogParticleSystem", go);
+				steal.m_ParticleSystem.AddComponent<ParticleRenderer>();
+				steal.m_ParticleSystem.AddComponent<ParticleAnimator>();
+				GameObject ring = Obj("Ring", go);
+				ring.AddComponent<ParticleRenderer>();
+				steal.m_Ring = ring.AddComponent<ParticleEmitter>();
+				steal.m_InitialParticles = new ParticleEmitter[] { steal.m_ParticleSystem.AddComponent<ParticleEmitter>() };
+				steal.m_Materials = new Material[4];
+				for (int i = 0; i < steal.m_Materials.Length; i++) steal.m_Materials[i] = new Material((Shader)null);
+				break;
 			case "FlyPowerup":
 				Obj("FlyPowerupParticle", go).AddComponent<ParticleRenderer>();
 				break;
@@ -386,7 +402,13 @@ public static class Scenes
 		}
 		else if (path.StartsWith("Spawners/SpawnObjects/"))
 		{
-			foreach (string spawned in new[] { "Snake", "LadyFrog", "Fly", "CrocHead", "PowerUpFly" }) Obj(spawned, go);
+			foreach (string spawned in new[] { "Snake", "CrocHead", "PowerUpFly" }) Obj(spawned, go);
+			// the lady frog and the fly are pickups: the frog that touches one is handed it
+			foreach (string pickup in new[] { "LadyFrog", "Fly" })
+			{
+				GameObject item = Box(pickup, go, Vector3.zero, new Vector3(0.6f, 1, 0.6f), true);
+				item.AddComponent<ZPickupTriggerBehaviour>().m_Pickup = item;
+			}
 		}
 		else if (path.StartsWith("Spawners/"))
 		{

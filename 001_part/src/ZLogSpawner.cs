@@ -402,6 +402,7 @@ public class ZLogSpawner : MonoBehaviour, ZIGameStateListener {
             GameObject cloned = (GameObject)Instantiate(m_StaticFrog,
                 new Vector3(waterLogs[rand].transform.position.x, 0.5f, waterLogs[rand].transform.position.z),
                 Quaternion.identity);
+            cloned.SetActiveRecursively(true);
             cloned.transform.parent = waterLogs[rand].transform;
             cloned.transform.localPosition = new Vector3(0.0f, 0.0f, 0.5f);
             ZSyncPathBehaviour pathBehaviour = cloned.GetComponent<ZSyncPathBehaviour>();
@@ -424,6 +425,7 @@ public class ZLogSpawner : MonoBehaviour, ZIGameStateListener {
             GameObject cloned = (GameObject)Instantiate(m_StaticFrog,
                 position + new Vector3(1.0f, 0.0f, 0.0f) * Random.Range(-1.5f, 1.5f) + new Vector3(0.0f, 0.0f, 1.0f) * Random.Range(-1.5f, 1.5f),
                 Quaternion.identity);
+            cloned.SetActiveRecursively(true);
 
             ZSyncPathBehaviour pathBehaviour = cloned.GetComponent<ZSyncPathBehaviour>();
             Destroy(pathBehaviour);

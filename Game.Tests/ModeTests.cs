@@ -1,0 +1,55 @@
+// The other modes, chosen in the menu as a player would and played from the start.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class ModeTests
+{
+	ZGameStateManager m_Game = ZGameStateManager.m_InstanceRef;
+
+	public ModeTests()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Scenes.Hook();
+		Engine.LoadScene(Scenes.First, false);
+	}
+
+	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
+
+	static void Choose(params string[] buttons)
+	{
+		Run("wait 200", "click 240 160", "wait 40", "button OnPlayButtonPressed");
+		foreach (string button in buttons) Run("button " + button);
+		Run("button OnPlay", "wait 150", "button StartGame");
+	}
+
+	static ZPlayerStateBehaviour Player(int id)
+	{
+		foreach (ZPlayerStateBehaviour frog in Object.FindObjectsOfType(typeof(ZPlayerStateBehaviour))) if (frog.m_PlayerId == id) return frog;
+		return null;
+	}
+
+	static int Count(string name)
+	{
+		int n = 0;
+		foreach (GameObject go in Engine.SceneObjects()) if (go.active && go.name == name) n++;
+		return n;
+	}
+
+	[Fact]
+	public void ALadyFrogCarriedIntoACarIsPutBackOnTheRoad()
+	{
+		Choose("OnLadyFrogRescue", "On8bit");
+		Assert.Equal(ZGameStateManager.GameMode.LADY_FROG, m_Game.GetGameMode());
+		ZPlayerStateBehaviour frog = Player(0);
+		// a lady frog appears where the frog stands, as ZLogSpawner puts one out
+		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
+		Run("wait 2");
+		Assert.Equal(1, frog.GetLadyFrogCount());
+		int before = Count("LadyFrog(Clone)");
+		Run("swipe up", "wait 150");
+		Assert.Equal(4, m_Game.GetLifeCount(0));
+		Assert.Equal(before + 1, Count("LadyFrog(Clone)"));
+	}
+}
