@@ -52,4 +52,57 @@ public class ModeTests
 		Assert.Equal(4, m_Game.GetLifeCount(0));
 		Assert.Equal(before + 1, Count("LadyFrog(Clone)"));
 	}
+
+	[Fact]
+	public void FreakOutGivesTwoLivesAndEndsTheGameWhenTimeRunsOutShortOfTheTarget()
+	{
+		Choose("OnFreakOutMode");
+		Assert.True(m_Game.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT));
+		Assert.Equal(2, m_Game.GetLifeCount(0));
+		Run("wait 3700");
+		Assert.Equal(ZGameStateManager.GameState.MENU, m_Game.GetGameState());
+		Assert.Equal(2, m_Game.GetLifeCount(0));
+	}
+
+	[Fact]
+	public void TwinFrogsBothHopOnOneSwipeAndBothScore()
+	{
+		Choose("OnTwinMode", "On8bit");
+		Assert.Equal(ZGameStateManager.GameMode.TWO_FROG, m_Game.GetGameMode());
+		Run("wait 60", "swipe up", "wait 30");
+		Assert.Equal(200u, m_Game.GetScore(0));
+	}
+
+	[Fact]
+	public void ABattleFrogWithALadyFrogKillsTheFrogItMeets()
+	{
+		Choose("OnBattleMode", "On8bit");
+		ZPlayerStateBehaviour frog = Player(0), other = Player(1);
+		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
+		Run("wait 2");
+		int lives = m_Game.GetLifeCount(1);
+		other.transform.position = frog.transform.position;
+		Run("wait 2");
+		Assert.Equal(lives - 1, m_Game.GetLifeCount(1));
+	}
+
+	[Fact]
+	public void HoppingOnACaptureTileTakesItForPoints()
+	{
+		Choose("OnTileMode");
+		Assert.Equal(ZGameStateManager.GameMode.TILE_CAPTURE, m_Game.GetGameMode());
+		Run("wait 60", "swipe up", "wait 30");
+		Assert.Equal(100u, m_Game.GetScore(0));
+	}
+
+	[Fact]
+	public void PaintingThePatternEndsTheRoundAndAnUnmarkedTileKills()
+	{
+		Choose("OnPaintMode");
+		Run("wait 60", "swipe up", "wait 150");
+		Assert.Equal(1u, m_Game.GetRoundNumber());
+		Assert.Equal(100u, m_Game.GetScore(0));
+		Run("button OnNext", "wait 60", "swipe up", "wait 22", "swipe left", "wait 60");
+		Assert.Equal(4, m_Game.GetLifeCount(0));
+	}
 }

@@ -82,7 +82,7 @@ public static class Scenes
 			case "Loading": Obj("_Loading", null).AddComponent<ZLoadScreen>(); break;
 			case "Credits": Credits(); break;
 			default:
-				if (Array.IndexOf(Levels, name) >= 0) Level();
+				if (Array.IndexOf(Levels, name) >= 0) Level(name);
 				else Console.WriteLine("the start has no scene " + name);
 				break;
 		}
@@ -173,8 +173,9 @@ public static class Scenes
 		return go;
 	}
 
-	static void Level()
+	static void Level(string name)
 	{
+		bool paint = name == "Tron_Paint01";
 		GameObject path = Obj("_CameraPath", null);
 		ZSyncPathBehaviour cameraPath = path.AddComponent<ZSyncPathBehaviour>();
 		cameraPath.m_Waypoints = new Transform[] { Obj("CameraPoint", path).transform };
@@ -190,14 +191,14 @@ public static class Scenes
 		Camera("UI Camera", "UI_Cam");
 		Manager(true);
 
-		// water under the river rows, a blocking volume along each side of the board
-		Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
+		// water under the river rows (the paint board has none), a blocking volume along each side
+		if (!paint) Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
 		Box("BlockLeft", null, new Vector3(-11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockRight", null, new Vector3(11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockBottom", null, new Vector3(0, 0.5f, BottomZ - 1), new Vector3(24, 2, 1), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 
 		// the lanes: five road paths and five river paths, each one unit deep, alternating direction
-		for (int row = 1; row < 12; row++)
+		for (int row = 1; row < 12 && !paint; row++)
 		{
 			if (row == 6) continue;
 			GameObject lane = Obj("Path" + row, null);
@@ -230,6 +231,31 @@ public static class Scenes
 		// the volume around a battle frog that kills the frogs it runs into
 		Box("DeathVolume", spawner.gameObject, Vector3.zero, new Vector3(0.8f, 1, 0.8f), true).AddComponent<ZPlayerDeathVolume>();
 
+		// the hyper levels' tiles: the road rows, and on the paint board the river rows too
+		if (name == "PR_TRN_01" || paint)
+		{
+			ZTileMaterialSettingsBehaviour settings = Obj("_TileMaterials", null).AddComponent<ZTileMaterialSettingsBehaviour>();
+			settings.m_Materials = new Material[6];
+			settings.m_LockMaterials = new Material[6];
+			for (int i = 0; i < 6; i++) { settings.m_Materials[i] = new Material((Shader)null); settings.m_LockMaterials[i] = new Material((Shader)null); }
+			GameObject lower = Tiles("TilesLower", 1, settings), upper = paint ? Tiles("TilesUpper", 7, settings) : null;
+			if (paint)
+			{
+				ZPaintModeSetup setup = Obj("_PaintSetup", null).AddComponent<ZPaintModeSetup>();
+				setup.m_TilesLower = lower;
+				setup.m_TilesUpper = upper;
+				// a pattern a round: the column under the frog, one more row of it each round
+				setup.m_Patterns = new ZPaintPattern[5];
+				for (int p = 0; p < setup.m_Patterns.Length; p++)
+				{
+					ZPaintPattern pattern = setup.m_Patterns[p] = Obj("Pattern" + p, setup.gameObject).AddComponent<ZPaintPattern>();
+					pattern.m_TilesLower = new int[TileColumns * 5];
+					pattern.m_TilesUpper = new int[TileColumns * 5];
+					for (int row = 0; row < 5; row++) pattern.m_TilesLower[row * TileColumns + TileColumns / 2] = row <= p ? 1 : 5;
+				}
+			}
+		}
+
 		// the in-game menus and the HUD
 		GameObject menus = Obj("InGameMenu", null);
 		ZMenuInGame inGame = menus.AddComponent<ZMenuInGame>();
@@ -247,6 +273,23 @@ public static class Scenes
 		timing.m_TimeScale.m_ScaleObj = bar;
 		timing.m_BarScaleX = timing.m_BarScaleZ = 1.0f;
 		Text("RoundText", Obj("RoundDisplay", menus), "").transform.parent.gameObject.AddComponent<ZRoundDisplay>();
+	}
+
+	const int TileColumns = 11;
+
+	// five rows of tiles from the given row, across the middle of the board
+	static GameObject Tiles(string name, int firstRow, ZTileMaterialSettingsBehaviour settings)
+	{
+		GameObject group = Obj(name, null);
+		for (int row = 0; row < 5; row++)
+			for (int column = 0; column < TileColumns; column++)
+			{
+				GameObject tile = Box("Tile", group, new Vector3(column - TileColumns / 2, 0, BottomZ + firstRow + row), new Vector3(0.9f, 1, 0.9f), true);
+				ZCoopTileBehaviour coop = tile.AddComponent<ZCoopTileBehaviour>();
+				coop.m_Renderer = tile.AddComponent<MeshRenderer>();
+				coop.m_TileMaterialSettings = settings;
+			}
+		return group;
 	}
 
 	// the frog prefab that the scene's spawner copies

@@ -41,7 +41,7 @@ namespace UnityEngine
 			foreach (GameObject go in s_Objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
 			s_Objects.Clear(); s_Pending.Clear(); s_Destroy.Clear(); s_Invokes.Clear(); s_Touching.Clear(); s_Assets.Clear();
 			s_Defer = s_AssetDepth = 0; s_PendingLevel = null;
-			Time.Reset(); Input.Clear();
+			Time.Reset(); Input.Clear(); Random.InitState(1);
 		}
 
 		internal static void Register(GameObject go)
@@ -172,13 +172,20 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && a.bounds.Intersects(b.bounds)) now.Add(Tuple.Create(a, b));
+					if ((a.isTrigger || b.isTrigger) && !Within(a.transform, b.transform) && !Within(b.transform, a.transform) && a.bounds.Intersects(b.bounds)) now.Add(Tuple.Create(a, b));
 				}
 			foreach (var pair in now)
 				if (!s_Touching.Contains(pair)) Touch(pair, "OnTriggerEnter");
 			foreach (var pair in s_Touching)
 				if (!now.Contains(pair) && !pair.Item1.m_Destroyed && !pair.Item2.m_Destroyed) Touch(pair, "OnTriggerExit");
 			s_Touching = now;
+		}
+
+		// an object's colliders and its children's are one body, which does not touch itself
+		static bool Within(Transform t, Transform root)
+		{
+			for (; t != null; t = t.parent) if (t == root) return true;
+			return false;
 		}
 
 		static void Touch(Tuple<Collider, Collider> pair, string message)
