@@ -30,6 +30,12 @@ public class ModeTests
 		return null;
 	}
 
+	// a lady frog appears where the frog stands, as ZLogSpawner puts one out
+	void LadyFrogAt(ZPlayerStateBehaviour frog)
+	{
+		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
+	}
+
 	static int Count(string name)
 	{
 		int n = 0;
@@ -43,8 +49,7 @@ public class ModeTests
 		Choose("OnLadyFrogRescue", "On8bit");
 		Assert.Equal(ZGameStateManager.GameMode.LADY_FROG, m_Game.GetGameMode());
 		ZPlayerStateBehaviour frog = Player(0);
-		// a lady frog appears where the frog stands, as ZLogSpawner puts one out
-		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
+		LadyFrogAt(frog);
 		Run("wait 2");
 		Assert.Equal(1, frog.GetLadyFrogCount());
 		int before = Count("LadyFrog(Clone)");
@@ -78,7 +83,7 @@ public class ModeTests
 	{
 		Choose("OnBattleMode", "On8bit");
 		ZPlayerStateBehaviour frog = Player(0), other = Player(1);
-		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
+		LadyFrogAt(frog);
 		Run("wait 2");
 		int lives = m_Game.GetLifeCount(1);
 		other.transform.position = frog.transform.position;
