@@ -62,6 +62,23 @@ public class ClassicTests
 	}
 
 	[Fact]
+	public void FiveGoalsEndTheRoundOnItsScreenAndRoundTwosTimerRunsAfterNext()
+	{
+		RunExampleTo("hop across");
+		foreach (ZNeoGoalTriggerBehaviour goal in UnityEngine.Object.FindObjectsOfType(typeof(ZNeoGoalTriggerBehaviour)))
+		{
+			((ZPlayerStateBehaviour)UnityEngine.Object.FindObjectOfType(typeof(ZPlayerStateBehaviour))).transform.position = goal.transform.position;
+			Run("wait 60");
+		}
+		Run("wait 90");
+		Assert.Equal("Next Round = 2", MenuTests.Shown("RoundEndText(Clone)"));
+		Run("button OnNext", "wait 30");
+		string time = MenuTests.Shown("TimerText");
+		Run("wait 60");
+		Assert.NotEqual(time, MenuTests.Shown("TimerText"));
+	}
+
+	[Fact]
 	public void PauseStopsTheGameUntilResumed()
 	{
 		RunExampleTo("hop across");
@@ -82,5 +99,6 @@ public class ClassicTests
 		Run("wait 3600");
 		Assert.Equal(ZGameStateManager.GameState.MENU, m_Game.GetGameState());
 		Assert.Contains("<ach_score>1600<", File.ReadAllText(Application.persistentDataPath + "/profiles.xml"));
+		Assert.Contains(Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)), t => ((TextMesh)t).text), t => t.Contains("Score: 1600"));
 	}
 }

@@ -44,6 +44,29 @@ public class MenuTests
 		Assert.Equal("PR_8bit_01", Application.loadedLevelName);
 	}
 
+	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
+
+	[Fact]
+	public void AButtonIsPressedOnlyWhereShownSoALockedLevelWaitsForTheCode()
+	{
+		Engine.LoadScene(Scenes.First, false);
+		Run("wait 200", "click 240 160", "wait 40", "button onA", "button OnPlay", "button OnPlayClassic", "button OnContra", "button OnPlay", "wait 150");
+		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
+		Assert.NotEqual("Incorrect Code. Please retry!", Shown("Message"));
+		Run("wait 20", "button OnBackButtonPressed", "wait 20", "button OnOptionButtonPressed", "wait 20", "button ShowCodeMenu");
+		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Run("button on" + k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower());
+		Run("wait 20", "button OnBackButtonPressed", "wait 20", "button OnBackButtonPressed", "wait 20", "button OnPlayClassic", "button OnContra", "button OnPlay", "wait 150");
+		Assert.Equal("PR_Contra_01", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheDebugObjectShowsTheFrameRate()
+	{
+		Engine.LoadScene("PR_MainMenu", false);
+		Frames(20);
+		Assert.Equal("30.00 FPS", Shown("DebugObject"));
+	}
+
 	[Fact]
 	public void EnterCodeStartsOverOnAWrongPressAndUnlocksOnTheWholeSequence()
 	{
@@ -72,7 +95,7 @@ public class MenuTests
 		Assert.Equal(ZGameStateManager.m_InstanceRef.m_ProfileData.m_MusicVolume, ZAudioManager.m_InstanceRef.m_GlobalMusicVolume, 3);
 	}
 
-	static string Shown(string name)
+	internal static string Shown(string name)
 	{
 		foreach (TextMesh text in Object.FindObjectsOfType(typeof(TextMesh))) if (text.name.StartsWith(name)) return text.text;
 		return null;

@@ -58,6 +58,20 @@ public class ModeTests
 		Assert.Equal(before + 1, Count("LadyFrog(Clone)"));
 	}
 
+	[Theory]
+	[InlineData("Classic", "OnPlayClassic")]
+	[InlineData("Twin Frogger", "OnPlayButtonPressed", "OnTwinMode")]
+	public void TheInfoScreenNamesTheModeAndItsPlayersUntilTheGameStarts(string header, params string[] buttons)
+	{
+		Run("wait 200", "click 240 160", "wait 40");
+		foreach (string button in buttons) Run("button " + button);
+		Run("button On8bit", "button OnPlay", "wait 150");
+		Assert.Equal(header, MenuTests.Shown("Header"));
+		Assert.Equal("Human", MenuTests.Shown("PlayerText(Clone)"));
+		Run("button StartGame");
+		Assert.Null(MenuTests.Shown("Header"));
+	}
+
 	[Fact]
 	public void FreakOutGivesTwoLivesAndEndsTheGameWhenTimeRunsOutShortOfTheTarget()
 	{
@@ -89,6 +103,17 @@ public class ModeTests
 		other.transform.position = frog.transform.position;
 		Run("wait 2");
 		Assert.Equal(lives - 1, m_Game.GetLifeCount(1));
+	}
+
+	[Fact]
+	public void ComputerFrogsAreEliminatedOneARoundUntilTheBattleEnds()
+	{
+		Choose("OnBattleMode", "OnDDR");
+		Transform gameEnd = GameObject.Find("GameEndMenu").transform;
+		for (int i = 0; i < 80 && !Scenes.Shown(gameEnd); i++) Run("wait 150", "button OnNext");
+		Assert.True(Scenes.Shown(gameEnd));
+		Assert.Equal(2u, m_Game.GetRoundNumber());
+		Assert.Equal(5, m_Game.GetLifeCount(0));
 	}
 
 	[Fact]

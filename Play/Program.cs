@@ -2,14 +2,13 @@
 // platform, loads the first scene, then runs one fixed-step frame at a time on typed commands.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 public static class Program
 {
 	const string Help =
 		"commands: key NAME down|up | press KEY | axis NAME VALUE | mouse down|up|move X Y | click X Y\n" +
-		"  swipe up|down|left|right | button NAME (sends a menu button's message) | wait N (frames)\n" +
+		"  swipe up|down|left|right | button NAME (presses a menu button that is shown) | wait N (frames)\n" +
 		"  state | texts | signin gamecenter|facebook|twitter [ALIAS] | reports | help | quit";
 
 	public static int Main(string[] args)
@@ -86,21 +85,17 @@ public static class Program
 		Input.SetTouch(t); Frames(3);
 	}
 
-	// a tk2d button sends its message to the menu object that listens for it
+	// a menu button is pressed where the scene shows it: active, its collider on, its panel on screen
 	static void Button(string message)
 	{
-		foreach (GameObject go in Engine.SceneObjects())
-		{
-			if (!go.active) continue;
-			foreach (Component c in go.GetComponents<MonoBehaviour>())
-				if (c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-				{
-					go.SendMessage(message);
-					Frames(1);
-					return;
-				}
-		}
-		Console.WriteLine("no menu object has button " + message);
+		foreach (MenuButton button in UnityEngine.Object.FindObjectsOfType(typeof(MenuButton)))
+			if (button.m_Message == message && button.collider.enabled && Scenes.Shown(button.transform))
+			{
+				button.m_Target.SendMessage(message);
+				Frames(1);
+				return;
+			}
+		Console.WriteLine("no button " + message + " is shown");
 	}
 
 	static void SignIn(string service, string alias)

@@ -54,6 +54,29 @@ public static class Scenes
 		return go;
 	}
 
+	// a tk2d button: pressed, it sends its message to the object that handles it
+	static GameObject Button(string name, GameObject parent, GameObject target, string message)
+	{
+		GameObject go = Sprite(name, parent);
+		MenuButton button = go.AddComponent<MenuButton>();
+		button.m_Target = target;
+		button.m_Message = message;
+		return go;
+	}
+
+	static void Buttons(GameObject parent, GameObject target, params string[] messages)
+	{
+		foreach (string message in messages) Button(message + "Button", parent, target, message);
+	}
+
+	// a button is shown while it and the panels that hold it are active and where the scene put them:
+	// Mobile_MasterMenu and ZMenuInGame move a panel off screen by 100 or 20
+	public static bool Shown(Transform t)
+	{
+		for (; t != null; t = t.parent) if (!t.gameObject.active || t.localPosition.magnitude > 10) return false;
+		return true;
+	}
+
 	static GameObject Camera(string name, string tag)
 	{
 		GameObject go = Obj(name, null);
@@ -129,37 +152,42 @@ public static class Scenes
 		master.MainMenu.AddComponent<Mobile_MainMenu>();
 		Text("PlayLabel", master.MainMenu, "").AddComponent<ZLocalizedTextMeshBehaviour>().m_StringId = ZStringManager.StringId.MM_Play;
 		master.PlayMenu = Panel("PlayMenu", root);
+		Buttons(master.MainMenu, root, "OnPlayButtonPressed", "OnPlayClassic", "OnOptionButtonPressed", "OnCredits", "OnHowToPlay");
 		master.PlayMenu.AddComponent<Mobile_PlayMenu>();
+		Buttons(master.PlayMenu, root, "OnFreakOutMode", "OnTwinMode", "OnBattleMode", "OnTileMode", "OnPaintMode", "OnLadyFrogRescue");
 		master.CreditsMenu = Panel("CreditsMenu", root);
 		master.SocialMenu = Panel("SocialMenu", root);
-		master.BackButton = Sprite("BackButton", root);
+		master.BackButton = Button("BackButton", root, root, "OnBackButtonPressed");
 		master.BackText = Text("BackText", root, "Back");
 
 		master.OptionsMenu = Panel("OptionsMenu", root);
 		Mobile_OptionsMenu options = master.OptionsMenu.AddComponent<Mobile_OptionsMenu>();
 		options.SoundVolText = Text("SoundVol", master.OptionsMenu, "");
 		options.MusicVolText = Text("MusicVol", master.OptionsMenu, "");
-		options.CodeBtn = Sprite("CodeButton", master.OptionsMenu);
+		options.CodeBtn = Button("CodeButton", master.OptionsMenu, root, "ShowCodeMenu");
+		Buttons(master.OptionsMenu, master.OptionsMenu, "OnMusicVolLeft", "OnMusicVolRight", "OnSoundVolLeft", "OnSoundVolRight");
 
 		master.SoundTrackMenu = Panel("SoundTrackMenu", root);
 		master.SoundTrackMenu.AddComponent<Mobile_SelectTrack>().TrackNameText = Text("TrackName", master.SoundTrackMenu, "");
+		Buttons(master.SoundTrackMenu, master.SoundTrackMenu, "OnTrackLeft", "OnTrackRight", "OnPlay");
 
 		master.SelectLevelMenu = Panel("SelectLevelMenu", root);
 		Mobile_SelectLevelMenu levels = master.SelectLevelMenu.AddComponent<Mobile_SelectLevelMenu>();
 		levels.SoundTrackMenu = master.SoundTrackMenu;
 		levels.MasterMenu = root;
-		levels.ContraBtn = Sprite("ContraButton", master.SelectLevelMenu);
-		levels.CastleVaniaBtn = Sprite("CastleButton", master.SelectLevelMenu);
+		levels.ContraBtn = Button("ContraButton", master.SelectLevelMenu, master.SelectLevelMenu, "OnContra");
+		levels.CastleVaniaBtn = Button("CastleButton", master.SelectLevelMenu, master.SelectLevelMenu, "OnCastle");
+		Buttons(master.SelectLevelMenu, master.SelectLevelMenu, "On8bit", "OnTron", "OnDDR");
 
 		master.CodeMenu = Panel("CodeMenu", root);
 		Mobile_EnterCode code = master.CodeMenu.AddComponent<Mobile_EnterCode>();
 		code.m_CodeTrigger = UnlockCode;
-		code.Up = Sprite("Up", master.CodeMenu);
-		code.Down = Sprite("Down", master.CodeMenu);
-		code.Left = Sprite("Left", master.CodeMenu);
-		code.Right = Sprite("Right", master.CodeMenu);
-		code.A = Sprite("A", master.CodeMenu);
-		code.B = Sprite("B", master.CodeMenu);
+		code.Up = Button("Up", master.CodeMenu, master.CodeMenu, "onUp");
+		code.Down = Button("Down", master.CodeMenu, master.CodeMenu, "onDown");
+		code.Left = Button("Left", master.CodeMenu, master.CodeMenu, "onLeft");
+		code.Right = Button("Right", master.CodeMenu, master.CodeMenu, "onRight");
+		code.A = Button("A", master.CodeMenu, master.CodeMenu, "onA");
+		code.B = Button("B", master.CodeMenu, master.CodeMenu, "onB");
 		code.Msg = Text("Message", master.CodeMenu, "").GetComponent<TextMesh>();
 	}
 
@@ -191,11 +219,13 @@ public static class Scenes
 		Camera("UI Camera", "UI_Cam");
 		Manager(true);
 
-		// water under the river rows (the paint board has none), a blocking volume along each side
-		if (!paint) Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
+		// water under the river rows, a blocking volume along each edge; the paint board has no water, nor
+		// have the battle boards: battle sets up no logs, and its lady frogs appear on every row
+		if (!paint && !name.EndsWith("_Battle")) Box("Water", null, new Vector3(0, -0.5f, BottomZ + 9), new Vector3(30, 1, 5), false).layer = ZTraceWorld.WATER_LAYER;
 		Box("BlockLeft", null, new Vector3(-11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockRight", null, new Vector3(11, 0.5f, BottomZ + 6), new Vector3(1, 2, 14), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 		Box("BlockBottom", null, new Vector3(0, 0.5f, BottomZ - 1), new Vector3(24, 2, 1), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
+		Box("BlockTop", null, new Vector3(0, 0.5f, BottomZ + 13), new Vector3(24, 2, 1), false).layer = ZTraceWorld.BLOCKING_VOLUME_LAYER;
 
 		// the lanes: five road paths and five river paths, each one unit deep, alternating direction
 		for (int row = 1; row < 12 && !paint; row++)
@@ -262,10 +292,57 @@ public static class Scenes
 		inGame.m_PauseMenu = Obj("PauseMenu", menus).AddComponent<ZMenuPage>();
 		inGame.m_GameEndMenu = Obj("GameEndMenu", menus).AddComponent<ZMenuPage>();
 		inGame.m_RoundEndMenu = Obj("RoundEndMenu", menus).AddComponent<ZMenuPage>();
-		inGame.m_InfoScreen = Obj("InfoScreen", menus).AddComponent<ZMenuStartTimer>();
-		inGame.PauseBtn = Sprite("PauseButton", menus);
+		GameObject info = Obj("InfoScreen", menus);
+		// the pre-match screen: the label it copies under each player's marker comes first
+		Text("PlayerText", info, "");
+		ZInfoScreen infoScreen = info.AddComponent<ZInfoScreen>();
+		infoScreen.m_HeaderText = Text("Header", info, "").GetComponent<TextMesh>();
+		infoScreen.m_RulesText = Text("Rules", info, "").GetComponent<TextMesh>();
+		infoScreen.OnePlayerPos = Array.ConvertAll(Markers("OnePlayerPos", info, 1), m => m.transform);
+		infoScreen.TwoPlayerPos = Array.ConvertAll(Markers("TwoPlayerPos", info, 2), m => m.transform);
+		infoScreen.ThreePlayerPos = Array.ConvertAll(Markers("ThreePlayerPos", info, 3), m => m.transform);
+		infoScreen.FourPlayerPos = Array.ConvertAll(Markers("FourPlayerPos", info, 4), m => m.transform);
+		inGame.m_InfoScreen = info.AddComponent<ZMenuStartTimer>();
+		inGame.PauseBtn = Button("PauseButton", menus, menus, "ShowPauseMenu");
+		Buttons(inGame.m_PauseMenu.gameObject, menus, "OnResume", "OnRestart", "OnMainMenu");
+		Buttons(inGame.m_RoundEndMenu.gameObject, menus, "OnNext");
+		Buttons(inGame.m_GameEndMenu.gameObject, menus, "OnGameEndRestart", "OnGameEndMainMenu", "OnFacebook", "OnTwitter", "ReportAch");
+		Buttons(inGame.m_InfoScreen.gameObject, inGame.m_InfoScreen.gameObject, "StartGame");
 
-		GameObject timer = Obj("Timer", menus), bar = Obj("ScaleCenter", timer);
+		// the round-end screen: the text it copies to the round's name and its changes
+		GameObject roundEnd = Obj("RoundEndScreen", inGame.m_RoundEndMenu.gameObject);
+		Text("RoundEndText", roundEnd, "");
+		ZRoundEndScreen roundScreen = roundEnd.AddComponent<ZRoundEndScreen>();
+		(roundScreen.m_RoundNamePos = Obj("RoundNamePos", roundEnd)).transform.localPosition = new Vector3(0, 0, 1);
+		roundScreen.m_RoundTextPos = Obj("RoundTextPos", roundEnd);
+
+		// the game-end page: the stats screen (the text it copies to each player's name and stats) and the win message
+		GameObject gameEnd = inGame.m_GameEndMenu.gameObject, stats = Obj("StatsScreen", gameEnd);
+		stats.AddComponent<MeshRenderer>();
+		Text("StatsText", stats, "");
+		ZStatsScreen statsScreen = stats.AddComponent<ZStatsScreen>();
+		statsScreen.m_SaveText = Obj("SaveText", stats);
+		statsScreen.m_Particles = Obj("StatsParticles", stats);
+		statsScreen.m_1PLocations = Markers("StatsOnePlayerPos", stats, 1);
+		statsScreen.m_2PLocations = Markers("StatsTwoPlayerPos", stats, 2);
+		statsScreen.m_3PLocations = Markers("StatsThreePlayerPos", stats, 3);
+		statsScreen.m_4PLocations = Markers("StatsFourPlayerPos", stats, 4);
+		for (int i = 0; i < 4; i++)
+		{
+			statsScreen.m_Materials[i] = new Material((Shader)null);
+			(statsScreen.m_Frogs[i] = Obj("StatsFrog" + i, stats)).AddComponent<MeshRenderer>();
+		}
+		GameObject victory = Obj("VictoryScreen", gameEnd);
+		victory.AddComponent<ZVictoryScreen>().m_ScoreText = Text("WinText", victory, "");
+		inGame.m_GameEndMenu.VictoryScreen = victory;
+
+		// the HUD's scores, one for each player along the top
+		ZScoreDisplay scores = Obj("ScoreDisplay", menus).AddComponent<ZScoreDisplay>();
+		scores.m_ScoreBase = (GameObject)Resources.Load("ScoreBase");
+		scores.m_ScoreLocations = Markers("ScoreLocation", scores.gameObject, 4);
+		scores.m_Stats = statsScreen;
+
+		GameObject timer = Obj("UI_Timer", menus), bar = Obj("ScaleCenter", timer);
 		Obj("TimeBar", bar).AddComponent<MeshRenderer>();
 		Text("TimerText", timer, "");
 		ZTimerBehaviour timing = timer.AddComponent<ZTimerBehaviour>();
@@ -273,6 +350,14 @@ public static class Scenes
 		timing.m_TimeScale.m_ScaleObj = bar;
 		timing.m_BarScaleX = timing.m_BarScaleZ = 1.0f;
 		Text("RoundText", Obj("RoundDisplay", menus), "").transform.parent.gameObject.AddComponent<ZRoundDisplay>();
+	}
+
+	// a row of markers, one for each player
+	static GameObject[] Markers(string name, GameObject parent, int count)
+	{
+		GameObject[] markers = new GameObject[count];
+		for (int i = 0; i < count; i++) (markers[i] = Obj(name + i, parent)).transform.localPosition = new Vector3((i - (count - 1) / 2.0f) * 3, 0, 0);
+		return markers;
 	}
 
 	const int TileColumns = 11;
@@ -393,6 +478,21 @@ public static class Scenes
 				break;
 			case "DebugObject":
 				go.AddComponent<ZDebugGameplay>();
+				go.AddComponent<MeshRenderer>();
+				go.AddComponent<TextMesh>();
+				go.AddComponent<FPS>();
+				go.AddComponent<ZDebugJoystickBehaviour>();
+				break;
+			case "ScoreBase":
+				// a player's score on the HUD: score, name, a dot for each life, skull, powerup
+				ZScoringDisplayBehaviour display = go.AddComponent<ZScoringDisplayBehaviour>();
+				Text("ScoreText", go, "");
+				Text("PlayerText", go, "");
+				display.m_LifeDots = new GameObject[5];
+				for (int i = 0; i < display.m_LifeDots.Length; i++) (display.m_LifeDots[i] = Obj("LifeDot", go)).AddComponent<MeshRenderer>();
+				(display.m_Skull = Obj("Skull", go)).AddComponent<MeshRenderer>();
+				display.m_Background = Obj("Background", go);
+				(display.m_PowerupButton = Obj("PowerupButton", go)).AddComponent<MeshRenderer>();
 				break;
 			case "Frog":
 				return Frog();
@@ -530,4 +630,11 @@ public static class Scenes
 		foreach (string s in FacebookAndroid.m_Posts) Console.WriteLine("facebook: " + s);
 		foreach (string s in TwitterAndroid.m_Posts) Console.WriteLine("twitter: " + s);
 	}
+}
+
+// a tk2d button's target and message (the start's own; the game's code does not read it)
+public class MenuButton : MonoBehaviour
+{
+	public GameObject m_Target;
+	public string m_Message;
 }

@@ -2,7 +2,8 @@
  * The controller of a computer frog: the input managers keep it among their joysticks and call
  * CalculateMovement each frame. It hops toward the pickup last spawned (m_Pickup) and, with none,
  * up the board toward the goals; it lets go between hops as a player does, since the frog only hops
- * again after the buttons are released. A hop into a blocking volume or the water is not taken.
+ * again after the buttons are released. A hop into a blocking volume or the water is not taken: a
+ * free hop sideways or back is taken instead.
  */
 using UnityEngine;
 
@@ -46,9 +47,16 @@ public class ZFrogAIPlayer : ZJoystickInstance
 			button = toTarget.z < 0 ? ZJoystickEvent.DigitalButtons.eLeftStickDown : ZJoystickEvent.DigitalButtons.eLeftStickUp;
 		}
 
+		// a hop toward the target that is refused gives way to another one, sideways or back
 		if (ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f))
 		{
-			return;
+			int other = Random.Range(0, 3);
+			dir = other == 0 ? Vector3.left : other == 1 ? Vector3.right : Vector3.back;
+			button = other == 0 ? ZJoystickEvent.DigitalButtons.eLeftStickLeft : other == 1 ? ZJoystickEvent.DigitalButtons.eLeftStickRight : ZJoystickEvent.DigitalButtons.eLeftStickDown;
+			if (ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f))
+			{
+				return;
+			}
 		}
 
 		m_Event.m_ButtonPress = (uint)button;

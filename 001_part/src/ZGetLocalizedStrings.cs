@@ -162,14 +162,14 @@ public class ZGetLocalizedStrings {
 		"Round",
 		"Round Complete",
 		"Player Eliminated",
-		"Survive",
+		"Survived {0} Rounds\n",
 		"Success",
 		"Failure",
 		"Lady Frogs",
 		"Flies",
 		"Deaths",
 		"Survival",
-		"Score",
+		"Score: {0}",
 	};
 	
 	public static string[][] m_ZLocalizedStrings = new string[][] {
