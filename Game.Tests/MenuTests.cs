@@ -44,6 +44,9 @@ public class MenuTests
 		Assert.Equal("PR_8bit_01", Application.loadedLevelName);
 	}
 
+	// the message of the code menu's button for a key: onUp ... onA
+	static string CodeButton(Mobile_EnterCode.KCode k) { return "on" + k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower(); }
+
 	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 
 	[Fact]
@@ -54,7 +57,7 @@ public class MenuTests
 		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
 		Assert.NotEqual("Incorrect Code. Please retry!", Shown("Message"));
 		Run("wait 20", "button OnBackButtonPressed", "wait 20", "button OnOptionButtonPressed", "wait 20", "button ShowCodeMenu");
-		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Run("button on" + k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower());
+		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Run("button " + CodeButton(k));
 		Run("wait 20", "button OnBackButtonPressed", "wait 20", "button OnBackButtonPressed", "wait 20", "button OnPlayClassic", "button OnContra", "button OnPlay", "wait 150");
 		Assert.Equal("PR_Contra_01", Application.loadedLevelName);
 	}
@@ -77,7 +80,7 @@ public class MenuTests
 		Press("onUp");
 		Press("onA");
 		Assert.Equal("Incorrect Code. Please retry!", code.Msg.text);
-		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Press("on" + (k.ToString().Length == 1 ? k.ToString() : k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower()));
+		foreach (Mobile_EnterCode.KCode k in Scenes.UnlockCode) Press(CodeButton(k));
 		Assert.True(ZGameStateManager.m_InstanceRef.m_ProfileData.Unlocked_Contra);
 		Assert.Contains("Unlocked_Contra>true", File.ReadAllText(Application.persistentDataPath + "/profiles.xml"));
 	}

@@ -614,7 +614,7 @@ public static class Scenes
 		}
 		foreach (Mobile_MasterMenu master in UnityEngine.Object.FindObjectsOfType(typeof(Mobile_MasterMenu)))
 			foreach (GameObject panel in new[] { master.MainMenu, master.PlayMenu, master.OptionsMenu, master.SelectLevelMenu, master.SoundTrackMenu, master.CodeMenu })
-				if (Mathf.Abs(panel.transform.localPosition.x) < 50) Console.WriteLine("menu shown: " + panel.name);
+				if (Shown(panel.transform)) Console.WriteLine("menu shown: " + panel.name);
 		Console.WriteLine("profile: " + Application.persistentDataPath + "/profiles.xml, hi score " + game.m_ProfileData.ach_score + ", contra unlocked " + game.m_ProfileData.Unlocked_Contra);
 	}
 

@@ -48,17 +48,23 @@ public class ZFrogAIPlayer : ZJoystickInstance
 		}
 
 		// a hop toward the target that is refused gives way to another one, sideways or back
-		if (ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f))
+		if (Refused(position, dir))
 		{
 			int other = Random.Range(0, 3);
 			dir = other == 0 ? Vector3.left : other == 1 ? Vector3.right : Vector3.back;
 			button = other == 0 ? ZJoystickEvent.DigitalButtons.eLeftStickLeft : other == 1 ? ZJoystickEvent.DigitalButtons.eLeftStickRight : ZJoystickEvent.DigitalButtons.eLeftStickDown;
-			if (ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f))
+			if (Refused(position, dir))
 			{
 				return;
 			}
 		}
 
 		m_Event.m_ButtonPress = (uint)button;
+	}
+
+	// a hop into a blocking volume or the water
+	private static bool Refused(Vector3 position, Vector3 dir)
+	{
+		return ZTraceWorld.TraceBlockingVolume(ref position, ref dir, 0.75f) || ZTraceWorld.TraceWater(position + dir, Vector3.down, 0.75f);
 	}
 }
