@@ -122,10 +122,11 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CreditsRollThroughAndGoBackToTheMainMenu()
+	public void CreditsRollThroughAndGoBackToTheMainMenuAlsoAfterABattle()
 	{
 		Engine.LoadScene("PR_MainMenu", false);
 		Frames(2);
+		ZGameStateManager.m_InstanceRef.SetGameMode(ZGameStateManager.GameMode.BATTLE); // the mode of the last game stays
 		Press("OnCredits");
 		Frames(130);
 		Assert.Equal("Credits", Application.loadedLevelName);

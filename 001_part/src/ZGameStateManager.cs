@@ -1646,7 +1646,7 @@ public class ZGameStateManager
 		m_InstanceRef.SetTimeScale(0.0f);
 		uint Level = GetLevelType ();
 		
-		if( GetGameMode() == GameMode.BATTLE && Level != (uint)LevelType.MENU )
+		if( GetGameMode() == GameMode.BATTLE && Level != (uint)LevelType.MENU && Level != (uint)LevelType.CREDIT )
 		{
 			Level += 7;
 		}
