@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Commands;
 
 public class ClassicTests
 {
@@ -32,8 +33,6 @@ public class ClassicTests
 		for (; !Example[m_Line].StartsWith("# " + comment); m_Line++)
 			if (!Example[m_Line].StartsWith("#")) Program.Run(Example[m_Line].Split(' '));
 	}
-
-	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 
 	Vector3 Frog() { return ((ZPlayerStateBehaviour)UnityEngine.Object.FindObjectOfType(typeof(ZPlayerStateBehaviour))).transform.position; }
 

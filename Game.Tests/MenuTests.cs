@@ -2,6 +2,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Commands;
 
 public class MenuTests
 {
@@ -11,8 +12,6 @@ public class MenuTests
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Scenes.Hook();
 	}
-
-	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
 	static void Press(string button)
 	{
@@ -46,8 +45,6 @@ public class MenuTests
 
 	// the message of the code menu's button for a key: onUp ... onA
 	static string CodeButton(Mobile_EnterCode.KCode k) { return "on" + k.ToString().Substring(0, 1) + k.ToString().Substring(1).ToLower(); }
-
-	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 
 	[Fact]
 	public void AButtonIsPressedOnlyWhereShownSoALockedLevelWaitsForTheCode()
@@ -134,4 +131,12 @@ public class MenuTests
 		Frames(300);
 		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
 	}
+}
+
+// the start's own ways in, for every test class: fixed-step frames, and commands as typed
+static class Commands
+{
+	internal static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
+
+	internal static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 }

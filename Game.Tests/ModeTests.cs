@@ -2,6 +2,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Commands;
 
 public class ModeTests
 {
@@ -14,8 +15,6 @@ public class ModeTests
 		Scenes.Hook();
 		Engine.LoadScene(Scenes.First, false);
 	}
-
-	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 
 	static void Choose(params string[] buttons)
 	{

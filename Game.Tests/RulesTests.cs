@@ -1,6 +1,7 @@
 // The rules the jobs rest on, through the game's own classes on the engine stand-in.
 using UnityEngine;
 using Xunit;
+using static Commands;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -11,8 +12,6 @@ public class RulesTests
 		Engine.Reset();
 		ZGameStateManager.m_InstanceRef.SetTimeScale(1.0f);
 	}
-
-	static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
 	[Fact]
 	public void DelayedEventFiresOnceAfterItsDelay()

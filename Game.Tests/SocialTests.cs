@@ -2,6 +2,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Commands;
 
 public class SocialTests
 {
@@ -17,8 +18,6 @@ public class SocialTests
 		Scenes.Hook();
 		Engine.LoadScene(Scenes.First, false);
 	}
-
-	static void Run(params string[] lines) { foreach (string line in lines) Program.Run(line.Split(' ')); }
 
 	static void PlayClassicUntilTheTimerEnds()
 	{
