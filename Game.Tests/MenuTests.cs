@@ -119,7 +119,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CreditsRollThroughAndGoBackToTheMainMenuAlsoAfterABattle()
+	public void CreditsGoBackToTheMainMenuByBackOrAtTheEndOfTheRollAlsoAfterABattle()
 	{
 		Engine.LoadScene("PR_MainMenu", false);
 		Frames(2);
@@ -128,6 +128,8 @@ public class MenuTests
 		Frames(130);
 		Assert.Equal("Credits", Application.loadedLevelName);
 		Assert.Contains(Shown("CreditText(Clone)"), ZCreditsStrings.m_CreditsStrings);
+		Run("button OnMainMenu", "wait 40", "button OnCredits", "wait 130"); // Back, and the main menu's Credits again
+		Assert.Equal("Credits", Application.loadedLevelName);
 		Frames(300);
 		Assert.Equal("PR_MainMenu", Application.loadedLevelName);
 	}

@@ -396,13 +396,14 @@ public static class Scenes
 		return frog;
 	}
 
-	// the credits roll: a line for each credits string, scrolling up the screen
+	// the credits roll: a line for each credits string, scrolling up the screen, and its back button
 	static void Credits()
 	{
 		Camera("Main Camera", "MainCamera");
 		Manager(true);
 		GameObject root = Obj("Credits", null);
 		root.AddComponent<Credit_UI>();
+		Buttons(root, root, "OnMainMenu");
 		ZCreditsPage page = root.AddComponent<ZCreditsPage>();
 		page.m_TextTemplate = Text("CreditText", null, "");
 		page.m_TextTemplate.transform.rotation = Quaternion.Euler(90, 0, 0);
