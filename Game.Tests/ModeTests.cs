@@ -35,6 +35,15 @@ public class ModeTests
 		((GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG), frog.transform.position, Quaternion.identity)).SetActiveRecursively(true);
 	}
 
+	// a fly of the given kind appears where the frog stands
+	void FlyAt(ZPlayerStateBehaviour frog, PickupType type)
+	{
+		GameObject fly = (GameObject)Object.Instantiate(m_Game.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.FLY), frog.transform.position, Quaternion.identity);
+		fly.GetComponent<ZPickupTriggerBehaviour>().m_Type = type;
+		fly.SetActiveRecursively(true);
+		Run("wait 2");
+	}
+
 	static int Count(string name)
 	{
 		int n = 0;
@@ -105,6 +114,21 @@ public class ModeTests
 	}
 
 	[Fact]
+	public void AnInvertTakenWhileAFreezeLastsStillEndsOnTime()
+	{
+		Choose("OnBattleMode", "On8bit");
+		FlyAt(Player(1), PickupType.FREEZE);
+		Run("wait 30");
+		FlyAt(Player(1), PickupType.INVERT);
+		Run("wait 200");
+		ZInputControllerBehaviour input = Player(0).GetComponent<ZInputControllerBehaviour>();
+		float z = Player(0).transform.position.z;
+		// the other frogs' flies freeze it now and then: up is tried whenever it can hop
+		for (int i = 0; i < 200 && Player(0).transform.position.z < z + 0.5f; i++) Run(input.enabled ? "swipe up" : "wait 5", "wait 22");
+		Assert.True(Player(0).transform.position.z > z + 0.5f);
+	}
+
+	[Fact]
 	public void ComputerFrogsAreEliminatedOneARoundUntilTheBattleEnds()
 	{
 		Choose("OnBattleMode", "OnDDR");
@@ -116,12 +140,15 @@ public class ModeTests
 	}
 
 	[Fact]
-	public void HoppingOnACaptureTileTakesItForPoints()
+	public void HoppingOnACaptureTileTakesItForPointsAndLostTilesTakeNoMoreThanThereAre()
 	{
 		Choose("OnTileMode");
 		Assert.Equal(ZGameStateManager.GameMode.TILE_CAPTURE, m_Game.GetGameMode());
 		Run("wait 60", "swipe up", "wait 30");
 		Assert.Equal(100u, m_Game.GetScore(0));
+		m_Game.ScoreTile(2, 1);
+		m_Game.ScoreTile(2, 1); // a score taken down past nothing stays at nothing
+		Assert.Equal(0u, m_Game.GetScore(0));
 	}
 
 	[Fact]

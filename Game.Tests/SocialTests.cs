@@ -51,4 +51,19 @@ public class SocialTests
 		Run("button OnFacebook");
 		Assert.Single(FacebookAndroid.m_Posts);
 	}
+
+	[Fact]
+	public void AFreakOutPostCountsTheRoundsSurvived()
+	{
+		// the example's crossing twice over reaches the first round's target
+		string[] crossing = { "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 58",
+			"swipe up", "wait 118", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 40" };
+		Run("wait 200", "click 240 160", "wait 40", "button OnPlayButtonPressed", "button OnFreakOutMode", "button OnPlay", "wait 150", "button StartGame", "wait 60");
+		Run(crossing);
+		Run(crossing);
+		Run("wait 150", "button StartGame", "wait 3700", "signin facebook", "signin twitter", "button OnFacebook", "button OnTwitter");
+		Assert.Equal(1u, ZGameStateManager.m_InstanceRef.GetTotalRounds());
+		Assert.StartsWith("I just scored 100 Points playing Freakout Mode!", Assert.Single(FacebookAndroid.m_Posts));
+		Assert.StartsWith("I just scored 100 points playing Freakout Mode", Assert.Single(TwitterAndroid.m_Posts));
+	}
 }

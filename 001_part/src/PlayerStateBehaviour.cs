@@ -66,6 +66,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
 	Transform m_HackPrevTarget;
 	GameObject m_GoalObject;
 	GameObject m_PowerUpObject;
+	GameObject m_InvertObject;
 	
 	private void Start()
 	{
@@ -586,14 +587,14 @@ public class ZPlayerStateBehaviour : MonoBehaviour
       		ZGameStateManager.m_InstanceRef.InvertPlayerController( i );
     	}
     	
-    	m_PowerUpObject = new GameObject();
-      	ZDelayedEvent.CreateDelayedEvent( m_PowerUpObject, EndInvert, 5.0f, true );
+    	m_InvertObject = new GameObject();
+      	ZDelayedEvent.CreateDelayedEvent( m_InvertObject, EndInvert, 5.0f, true );
     	
 	}
 	
 	private void EndInvert()
 	{
-		Destroy( m_PowerUpObject );
+		Destroy( m_InvertObject );
     	uint count = ZGameStateManager.m_InstanceRef.GetNumPlayers();
     	for ( uint i = 0; i < count; ++i )
     	{

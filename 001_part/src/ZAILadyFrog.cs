@@ -174,7 +174,10 @@ public class ZAILadyFrog : MonoBehaviour {
 			if(ZTraceWorld.TraceBlockingVolume(ref zombiepos, ref dirlist[rand], 0.75f)
 			|| ZTraceWorld.TraceWater(npos, new Vector3(0, -1, 0), 0.75f)
 			|| indexz < 0 || indexz >= m_DeathVolumes.Length)
+			{
+				rand = (rand + 1) % 4;
 				continue;
+			}
 			
 			for(int j=0; j<m_DeathVolumes[indexz].Count; j++)
 			{

@@ -31,7 +31,7 @@ public class ZAnimationLoop : MonoBehaviour
 		if (!m_Animation.isPlaying)
 		{
 			m_Animation.Play(m_DefaultAnimation);
-			m_Animation[m_DefaultAnimation].speed = m_AnimationTime;
+			OnTimeScaleChange();
 		}
 	}
 	

@@ -189,7 +189,7 @@ public class ZAudioManager
 	public void SetGameMusicTrack( uint TrackNumber)
 	{
 		Debug.Log( "Setting track to " + TrackNumber);
-		if( TrackNumber > 0 && TrackNumber < m_GameMusicTracks.Count)
+		if( TrackNumber < m_GameMusicTracks.Count)
 		{
 			m_CurrentGameTrack = (int)TrackNumber;
 		}
@@ -243,7 +243,7 @@ public class ZAudioManager
 	{
 		if (sound >= 0 && sound < m_SoundEffects.Length &&
 			(m_GlobalMusicVolume > 0)){
-				if(m_MusicAudioSource.clip && m_MusicAudioSource.clip != m_SoundEffects[sound])
+				if(m_MusicAudioSource.clip != m_SoundEffects[sound])
 				{
 					if( m_MusicAudioSource.isPlaying)
 					{
@@ -463,7 +463,7 @@ public class ZAudioManager
 			}
 			else
 			{
-				m_MusicAudioSource.volume = m_MenuMusicVolume * m_GlobalMusicVolume;
+				m_MusicAudioSource.volume = m_TrackVolumes[ m_CurrentGameTrack] * m_GlobalMusicVolume;
 		        if(!m_MusicAudioSource.isPlaying && m_MusicAudioSource.clip)
             	{
             		m_MusicAudioSource.Play();

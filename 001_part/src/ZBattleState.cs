@@ -121,10 +121,10 @@ public class ZBattleState : ZGameModeState
 			m_SpeedParticles = (GameObject)GameObject.Instantiate(Resources.Load("Particles/SpeedParticles"));
 			m_SpeedParticles.transform.parent = m_PlayerState.transform;
 			m_SpeedParticles.transform.localPosition = Vector3.zero;
+			IncreaseSpeed(1f);
 		}
 		
 		
-		IncreaseSpeed(1f);
 		CreateDelayedEvent(OnDeactivateSpeed, 2f, true);
 	}
 	

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ZCameraPostBehaviour {
+public class ZCameraPostBehaviour : MonoBehaviour {
 	private Material mat;
 	void OnPostRender() {
 		if (!mat)

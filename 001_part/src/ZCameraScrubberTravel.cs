@@ -23,8 +23,8 @@ public class ZCameraScrubberTravel : MonoBehaviour {
 		Vector3 stickPos = new Vector3( Input.GetAxis( m_StickX ), 0.0f, Input.GetAxis( m_StickY ) );
 
 		if( stickPos.magnitude > 0.1f ) {
-			float oneHalf = stickPos.magnitude;
-			float zeroHalf = 1.0f - stickPos.magnitude;
+			float oneHalf = Mathf.Clamp01( stickPos.magnitude );
+			float zeroHalf = 1.0f - oneHalf;
 
 			Vector3 endPos = new Vector3(zeroHalf * m_StartPos.x + oneHalf * m_End.transform.position.x, zeroHalf * m_StartPos.y + oneHalf * m_End.transform.position.y, zeroHalf * m_StartPos.z + oneHalf * m_End.transform.position.z);
 			m_Camera.transform.position = endPos;

@@ -67,11 +67,11 @@ public class ZColorLoop : MonoBehaviour
 			float gC = 1.0f - m_BaseColor.g;
 			float bC = 1.0f - m_BaseColor.b;
 			
-			// Divides the pulse by 2 × base - 1. Example: a base of 1 gives 1 - val, fading the
+			// Scales the pulse by 2 × base - 1. Example: a base of 1 gives 1 - val, fading the
 			// channel from 1 down to 0, and a base of 0 gives val, rising from 0 to 1.
-			float rR = r - (val / (r - rC));
-			float gR = g - (val / (g - gC));
-			float bR = b - (val / (b - bC));
+			float rR = r - (val * (r - rC));
+			float gR = g - (val * (g - gC));
+			float bR = b - (val * (b - bC));
 			
 			result = new Color((m_CycleR ? rR : m_BaseColor.r),
 								(m_CycleG ? gR : m_BaseColor.g),

@@ -38,7 +38,7 @@ public class ZCrocMouthBehavior : MonoBehaviour
 		}
 
 		m_DeathVolume = GetComponent<ZMovingDeathVolumeBehaviour>();
-		m_DeathVolume.gameObject.collider.enabled = true;
+		m_DeathVolume.gameObject.collider.enabled = (m_AnimIndex == 0);
 
 		// Keeps the current clip's speed in step with the game's time scale, and is removed again
 		// in OnDestroy.

@@ -95,7 +95,7 @@ public class ZFrogSteal : MonoBehaviour {
                     OnDeactivate();
                 }
                 
-                lhs.m_LadyFrogCount++;
+                lhs.IncrementFrog();
                 
                 if( lhs.m_LadyFrogCount >= 0 ) {  // render their balls
                     ParticleRenderer renderer = lhs.m_ParticleSystem.GetComponent<ParticleRenderer>();

@@ -419,6 +419,7 @@ public class ZGameStateManager
 	public void EmptyListeners ()
 	{
 		m_Listeners.Clear ();
+		m_Goals.Clear ();
 		m_CoopTiles.Clear ();
 		m_Paths.Clear ();
 		m_TotalGoals = 0;
@@ -1177,7 +1178,7 @@ public class ZGameStateManager
 			return;
 		}
 		
-		m_Players[ PlayerIndex ].m_Score -= u;
+		m_Players[ PlayerIndex ].m_Score -= u < m_Players[ PlayerIndex ].m_Score ? u : m_Players[ PlayerIndex ].m_Score;
 		if( m_Players[ PlayerIndex ].m_Score > m_HighScore ) {
 			m_HighScore = m_Players[ PlayerIndex ].m_Score;
 		}
@@ -1500,7 +1501,7 @@ public class ZGameStateManager
 		//Cleanly downsizes ai players
 		if ( numAi < m_NumAi ) {
 			for( int i = m_Players.Length - 1; i >= 0; --i ) {
-				if ( i >= m_NumAi ) {
+				if ( i >= numAi ) {
 					ZMobileInputManager.m_InstanceRef.InitializePlayerController( (uint)i );
 				}
 			}
@@ -1674,7 +1675,7 @@ public class ZGameStateManager
 				if(!m_ProfileData.ach_playedHyper && m_Levels[ GetLevelType() ] == "PR_TRN_01" && ( GetGameMode() == GameMode.HI_SCORE )){
 					m_ProfileData.ach_playedHyper = true;
 	                savePlayerData();
-					GameCenterBinding.reportAchievement("Skin_Contra", 100f);
+					GameCenterBinding.reportAchievement("Skin_Hyper", 100f);
 				}
 				
 				
@@ -1703,7 +1704,7 @@ public class ZGameStateManager
 					m_ProfileData.ach_playedRescue = true;
 					savePlayerData();
 				}
-				if(!m_ProfileData.ach_playedFreakout && ( GetGameMode() == GameMode.LADY_FROG )){
+				if(!m_ProfileData.ach_playedFreakout && CheckOption( GameplayOptions.FREAKOUT )){
 					m_ProfileData.ach_playedFreakout = true;
 					savePlayerData();
 				}

@@ -22,8 +22,8 @@ public class ZInGameCameraScrubber : MonoBehaviour {
 			m_Camera.enabled = true;
 			m_SceneCamera.enabled = false;
 
-			float oneHalf = stickPos.magnitude;
-			float zeroHalf = 1.0f - stickPos.magnitude;
+			float oneHalf = Mathf.Clamp01( stickPos.magnitude );
+			float zeroHalf = 1.0f - oneHalf;
 
 			Vector3 endPos = new Vector3(m_End.transform.position.x, zeroHalf * m_Start.transform.position.y + oneHalf * m_End.transform.position.y, m_End.transform.position.z);
 			m_Camera.transform.position = endPos;

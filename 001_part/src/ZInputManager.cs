@@ -123,7 +123,7 @@ public class ZInputManager
 	{		
 		string retVal = null;
 		
-		ZJoystickInstance joystick = m_ActiveJoysticks[joystickId];
+		ZJoystickInstance joystick = m_Joysticks[joystickId];
 		
 		for(uint i = 0; i < joystick.m_JoystickMapping.Length; ++i)
 		{

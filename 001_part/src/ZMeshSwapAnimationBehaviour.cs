@@ -15,6 +15,7 @@ public class ZMeshSwapAnimationBehaviour : MonoBehaviour
 	
 	private void OnEnable()
 	{
+		m_PrevIndex = 0;
 		(m_Meshes[0].renderer as Renderer).enabled = true;
 	}
 	

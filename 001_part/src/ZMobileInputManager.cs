@@ -32,7 +32,7 @@ public class ZJoystickInstance {
 		m_JoystickMapping[4] = new ZJoystickMapItem(ZJoystickEvent.DigitalButtons.eShoulderLeft, "joystick "+(id+1)+" button 6");
 		m_JoystickMapping[5] = new ZJoystickMapItem(ZJoystickEvent.DigitalButtons.eShoulderRight, "joystick "+(id+1)+" button 7");
 		m_JoystickMapping[6] = new ZJoystickMapItem(ZJoystickEvent.DigitalButtons.eStart, "joystick "+(id+1)+" button 8");
-		m_JoystickMapping[7] = new ZJoystickMapItem(ZJoystickEvent.DigitalButtons.eStart, "joystick "+(id+1)+" button 9");
+		m_JoystickMapping[7] = new ZJoystickMapItem(ZJoystickEvent.DigitalButtons.eSelect, "joystick "+(id+1)+" button 9");
 	}
 
 	public void SetMapping(string layout)

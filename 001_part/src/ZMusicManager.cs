@@ -69,7 +69,7 @@ public class ZMusicManager : MonoBehaviour
 
     public void PlaySoundEffectAsMusic(uint sound)
     {
-        ZAudioManager.m_InstanceRef.PlayGameMusic();
+        ZAudioManager.m_InstanceRef.PlaySoundEffectAsMusic(sound);
     }
 
     public void StopMusic()

@@ -15,7 +15,7 @@ public class ZObjectSpawner : MonoBehaviour {
     private int m_SpawnIndex = -1;
     
     public void Init() {
-        m_WaitIndex = 0;
+        m_WaitIndex = -1;
         m_CurrentWait = 0;
         
         m_Object = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject( (uint)m_ObjectType );

@@ -31,7 +31,7 @@ public class ZPatrolBehaviour : MonoBehaviour
 		
 		// Needs at least two waypoint entries. If either is missing, m_Current stays null and
 		// Update does nothing.
-		if (!!m_Waypoints[0] && !!m_Waypoints[1])
+		if (m_Waypoints.Length > 1 && !!m_Waypoints[0] && !!m_Waypoints[1])
 		{
 			m_Current = m_Waypoints[0];
 			m_CurrentIndex = 0u;

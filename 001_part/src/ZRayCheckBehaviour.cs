@@ -54,7 +54,7 @@ public class ZRayCheckBehaviour : MonoBehaviour
 				{
 					Vector3 pos = transform.position;
 					pos.y += 10*64.0f;
-			        GameObject mytransform = (GameObject) Instantiate(m_DeathEffect, transform.position, transform.localRotation );
+			        GameObject mytransform = (GameObject) Instantiate(m_DeathEffect, pos, transform.localRotation );
 					Destroy( mytransform, 3.0f );
 				}
 				

@@ -21,4 +21,9 @@ public class ZRenderMask : MonoBehaviour
 		
 		m_Camera.SetReplacementShader(m_Shader, "Mask");
 	}
+	
+	void OnDestroy () 
+	{
+		m_RenderTexture.Release();
+	}
 }

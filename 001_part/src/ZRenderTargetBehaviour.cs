@@ -8,12 +8,17 @@ public class ZRenderTargetBehaviour : MonoBehaviour
 	{
 		if(m_Target == null)
 		{
-			m_Target = new RenderTexture(Screen.width, Screen.height, 7);
+			m_Target = new RenderTexture(Screen.width, Screen.height, 24);
 			m_Target.isPowerOfTwo = false;
 			camera.targetTexture = m_Target;
 			camera.depth = -10;
 			
 			m_Target.Create();		
 		}
+	}
+	
+	void OnDestroy()
+	{
+		m_Target.Release();
 	}
 }

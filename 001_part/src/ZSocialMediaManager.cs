@@ -72,6 +72,10 @@ public class ZSocialMediaManager
     {
         uint[] uiScores = ZGameStateManager.m_InstanceRef.GetLocalHighScore();
         int score = (int)uiScores[0];
+		if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT))
+        {           
+            score += (int)ZGameStateManager.m_InstanceRef.GetTotalRounds() * 100;
+        }		
         string modeString = GetGameModeString();
         string scoreString = "scored " + score.ToString("#,##0") + " Points";
 
@@ -98,11 +102,6 @@ public class ZSocialMediaManager
         }
 		
 		
-		if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT))
-        {           
-            score += (int)ZGameStateManager.m_InstanceRef.GetTotalRounds() * 100;
-        }		
-		
         string messageText = "I just " + scoreString + " playing " + modeString + "! Download the game and see if you can beat my score!";
 		
         if (!FacebookAndroid.isSessionValid())
@@ -128,6 +127,10 @@ public class ZSocialMediaManager
 		
         uint[] uiScores = ZGameStateManager.m_InstanceRef.GetLocalHighScore();
         int score = (int)uiScores[0];
+        if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT))
+        {
+            score += (int)ZGameStateManager.m_InstanceRef.GetTotalRounds() * 100;
+        }
         string modeString = GetGameModeString();
         string scoreString = "scored " + score.ToString("#,##0") + " points";
 
@@ -153,11 +156,6 @@ public class ZSocialMediaManager
             }
         }
 			
-        if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT))
-        {
-            score += (int)ZGameStateManager.m_InstanceRef.GetTotalRounds() * 100;
-        }
-		
         string messageText = "I just " + scoreString + " playing " + modeString + " in Frogger: Hyper Arcade Edition!";
        		
         if (!TwitterAndroid.isLoggedIn())

@@ -25,7 +25,7 @@ public class ZSwitchCamerasBehaviour : MonoBehaviour
 			m_ToggleButton = m_ToggleButtonPS3;
 		}
 		
-		m_CurrentCamera = 0;
+		m_CurrentCamera = 1;
 		
 		m_CameraA.enabled = true;
 		m_CameraB.enabled = false;

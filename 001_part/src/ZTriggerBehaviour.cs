@@ -14,7 +14,7 @@ public class ZTriggerBehaviour : MonoBehaviour
 
 	public string m_Tag = "Player";
 				
-	void UpdateLate()
+	void LateUpdate()
 	{
 		if(m_Triggered && m_TriggerOnce)
 		{
@@ -32,7 +32,7 @@ public class ZTriggerBehaviour : MonoBehaviour
 			}
 			m_Triggered = true;
 		}
-		if (m_Message != null)
+		if (m_Message != null && other.gameObject.tag == m_Tag)
 		{
 			other.gameObject.SendMessage(m_Message, SendMessageOptions.DontRequireReceiver);
 		}

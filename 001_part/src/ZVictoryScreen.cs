@@ -125,8 +125,8 @@ public class ZVictoryScreen : MonoBehaviour, ZIGameStateListener
     			{
 					if(highScores[j] == highScore)
                     {
-						//can potentially be 2 ties AKA 4 way tie
-                        if(NumOfTie > 1)
+						//a second player on the high score is a tie
+                        if(NumOfTie > 0)
                         {
 							ZGameStateManager.m_InstanceRef.ChangeUiFontColor(Color.yellow);
 							ZGameStateManager.m_InstanceRef.DisplayUiMessage("Tie Game.");

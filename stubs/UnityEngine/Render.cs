@@ -22,6 +22,7 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { }
 		public bool Create() { return true; }
+		public void Release() { }
 	}
 
 	public class Material : Object
