@@ -7,7 +7,7 @@ using static Commands;
 
 public class ClassicTests
 {
-	static readonly string[] Example = File.ReadAllLines(Path.Combine(Root(), "Play", "example.txt"));
+	internal static readonly string[] Example = File.ReadAllLines(Path.Combine(Root(), "Play", "example.txt"));
 	ZGameStateManager m_Game = ZGameStateManager.m_InstanceRef;
 
 	static string Root()

@@ -16,7 +16,7 @@ public class ModeTests
 		Engine.LoadScene(Scenes.First, false);
 	}
 
-	static void Choose(params string[] buttons)
+	internal static void Choose(params string[] buttons)
 	{
 		Run("wait 200", "click 240 160", "wait 40", "button OnPlayButtonPressed");
 		foreach (string button in buttons) Run("button " + button);

@@ -1,4 +1,5 @@
 // Awards, Game Center and posting a score, through the game's own code to the sign-in stand-ins.
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -56,9 +57,9 @@ public class SocialTests
 	public void AFreakOutPostCountsTheRoundsSurvived()
 	{
 		// the example's crossing twice over reaches the first round's target
-		string[] crossing = { "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 58",
-			"swipe up", "wait 118", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 22", "swipe up", "wait 40" };
-		Run("wait 200", "click 240 160", "wait 40", "button OnPlayButtonPressed", "button OnFreakOutMode", "button OnPlay", "wait 150", "button StartGame", "wait 60");
+		int hops = Array.IndexOf(ClassicTests.Example, "# hop across the road, ride the logs, into a goal") + 1;
+		string[] crossing = ClassicTests.Example[hops..Array.IndexOf(ClassicTests.Example, "state", hops)];
+		ModeTests.Choose("OnFreakOutMode");
 		Run(crossing);
 		Run(crossing);
 		Run("wait 150", "button StartGame", "wait 3700", "signin facebook", "signin twitter", "button OnFacebook", "button OnTwitter");
