@@ -60,21 +60,37 @@ public class ClassicTests
 		Assert.Equal(3, m_Game.GetLifeCount(0));
 	}
 
-	[Fact]
-	public void FiveGoalsEndTheRoundOnItsScreenAndRoundTwosTimerRunsAfterNext()
+	// the frog is put in each goal in turn
+	void FillGoals()
 	{
-		RunExampleTo("hop across");
 		foreach (ZNeoGoalTriggerBehaviour goal in UnityEngine.Object.FindObjectsOfType(typeof(ZNeoGoalTriggerBehaviour)))
 		{
 			((ZPlayerStateBehaviour)UnityEngine.Object.FindObjectOfType(typeof(ZPlayerStateBehaviour))).transform.position = goal.transform.position;
 			Run("wait 60");
 		}
 		Run("wait 90");
+	}
+
+	[Fact]
+	public void FiveGoalsEndTheRoundOnItsScreenAndRoundTwosTimerRunsAfterNext()
+	{
+		RunExampleTo("hop across");
+		FillGoals();
 		Assert.Equal("Next Round = 2", MenuTests.Shown("RoundEndText(Clone)"));
 		Run("button OnNext", "wait 30");
 		string time = MenuTests.Shown("TimerText");
 		Run("wait 60");
 		Assert.NotEqual(time, MenuTests.Shown("TimerText"));
+	}
+
+	[Fact]
+	public void TheFifthGoalPassingTwentyThousandPointsAddsALifeAndStillEndsTheRound()
+	{
+		RunExampleTo("hop across");
+		m_Game.AddToScore(17600, 0); // four goals bring it to 19600, the fifth past 20000
+		FillGoals();
+		Assert.Equal(6, m_Game.GetLifeCount(0));
+		Assert.Equal("Next Round = 2", MenuTests.Shown("RoundEndText(Clone)"));
 	}
 
 	[Fact]

@@ -66,6 +66,21 @@ public class ModeTests
 		Assert.Equal(before + 1, Count("LadyFrog(Clone)"));
 	}
 
+	[Fact]
+	public void AFlyTakenInLadyFrogModeFliesAlongTheFrogsScorePathAndIsGoneAtItsEnd()
+	{
+		Choose("OnLadyFrogRescue", "On8bit");
+		ZPlayerStateBehaviour frog = Player(0);
+		FlyAt(frog, PickupType.FREEZE);
+		ZSyncPathScoreBehaviour particle = (ZSyncPathScoreBehaviour)Object.FindObjectOfType(typeof(ZSyncPathScoreBehaviour));
+		Transform end = frog.GetComponent<ZSyncPathBehaviour>().m_Waypoints[1];
+		float distance = Vector3.Distance(particle.transform.position, end.position);
+		Run("wait 10");
+		Assert.True(Vector3.Distance(particle.transform.position, end.position) < distance);
+		Run("wait 300");
+		Assert.Null(Object.FindObjectOfType(typeof(ZSyncPathScoreBehaviour)));
+	}
+
 	[Theory]
 	[InlineData("Classic", "OnPlayClassic")]
 	[InlineData("Twin Frogger", "OnPlayButtonPressed", "OnTwinMode")]

@@ -517,6 +517,16 @@ public static class Scenes
 			case "FlyPowerup":
 				Obj("FlyPowerupParticle", go).AddComponent<ParticleRenderer>();
 				break;
+			case "Particles/FlyPickup":
+			case "Particles/FlyPickupNX":
+			case "Particles/FlyingFrogHeadParticle_P1":
+			case "Particles/FlyingFrogHeadParticle_P2":
+			case "Particles/FlyingFrogHeadParticle_P3":
+			case "Particles/FlyingFrogHeadParticle_P4":
+			case "Particles/HyperTrail":
+				// a fly, extra-life or trail particle: flies along the frog's score path and is gone at its end
+				go.AddComponent<ZSyncPathScoreBehaviour>();
+				break;
 			case "_RoundSettings":
 			case "_TwoFrogRound":
 				for (int round = 0; round < 5; round++)
