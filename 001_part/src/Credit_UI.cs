@@ -5,7 +5,7 @@ public class Credit_UI : MonoBehaviour {
 	void OnMainMenu()
 	{
 		ZGameStateManager.m_InstanceRef.EmptyListeners();
-		ZGameStateManager.m_InstanceRef.SetLevelType(6); // 6 = main menu
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.MENU);
 	    Application.LoadLevel("Loading");
 	}
 }

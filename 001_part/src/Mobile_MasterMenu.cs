@@ -313,7 +313,7 @@ public class Mobile_MasterMenu : MonoBehaviour {
 		ZGameStateManager.m_InstanceRef.DisableOption(ZGameStateManager.GameplayOptions.INF_LIVES);
 		
 		ZGameStateManager.m_InstanceRef.SetGameMode(ZGameStateManager.GameMode.TILE_CAPTURE);
-		ZGameStateManager.m_InstanceRef.SetLevelType(4);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.TRON);
 
 
 		ShowTrackSelectionFromMainMenu();
@@ -327,14 +327,14 @@ public class Mobile_MasterMenu : MonoBehaviour {
 		ZGameStateManager.m_InstanceRef.SetNumAi(0);
 		
 		ZGameStateManager.m_InstanceRef.SetGameMode(ZGameStateManager.GameMode.PAINT);
-		ZGameStateManager.m_InstanceRef.SetLevelType(5);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.PAINT);
 
 		ShowTrackSelectionFromMainMenu();
 	}
 	
 	void OnCredits()
 	{
-		ZGameStateManager.m_InstanceRef.SetLevelType(12);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.CREDIT);
 		ZGameStateManager.m_InstanceRef.EmptyListeners();
 		ZGameStateManager.m_InstanceRef.LoadSelectedLevel();
 	}

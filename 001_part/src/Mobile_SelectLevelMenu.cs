@@ -93,7 +93,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 	{
 		SetupConditions();
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(3);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.EIGHT_BIT);
 		
 		if ((bool)masterObj)
 		{		
@@ -106,7 +106,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 	{
 		SetupConditions();
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(0);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.CASTLEVANIA);
 		
 		//Add other soundtrack
 		ZAudioManager.m_InstanceRef.InsertTrackByName(ZStringManager.StringId.MM_CastleMusicTrack);
@@ -121,7 +121,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 	{
 		SetupConditions();
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(1);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.CONTRA);
 		
 		//Add other soundtrack
 		ZAudioManager.m_InstanceRef.InsertTrackByName(ZStringManager.StringId.MM_ContraMusicTrack);
@@ -136,7 +136,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 	{
 		SetupConditions();
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(4);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.TRON);
 		if ((bool)masterObj)
 		{		
 			masterObj.ShowTrackSelection();
@@ -147,7 +147,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 	{
 		SetupConditions();
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(2);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.DDR);
 		if ((bool)masterObj)
 		{		
 			masterObj.ShowTrackSelection();

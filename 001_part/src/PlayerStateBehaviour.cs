@@ -1052,8 +1052,8 @@ public class ZPlayerStateBehaviour : MonoBehaviour
     	uint type = ZGameStateManager.m_InstanceRef.GetLevelType();
     	switch ( type )
     	{
-      		case 5:
-      		case 4:
+      		case (uint)ZGameStateManager.LevelType.PAINT:
+      		case (uint)ZGameStateManager.LevelType.TRON:
         		ZGameStateManager.m_InstanceRef.ResetToPlayerColor( (uint)m_PlayerId );
         		break;
       		default:
@@ -1172,7 +1172,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
     	string particleWarp;
     	switch( levelType )
     	{
-    		case 2:
+    		case (uint)ZGameStateManager.LevelType.DDR:
     			particleLical = "Particles/FlyPickupNX";
     			particleWarp = "Particles/FlyBurst";
     			break;

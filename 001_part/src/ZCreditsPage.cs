@@ -102,7 +102,7 @@ public class ZCreditsPage : MonoBehaviour
 						// is the last to fade and its removal ends the roll.
 						if( i == m_Credits.Length-1)
 						{
-							ZGameStateManager.m_InstanceRef.SetLevelType(6);
+							ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.MENU);
 							ZGameStateManager.m_InstanceRef.EmptyListeners();
 							ZGameStateManager.m_InstanceRef.LoadSelectedLevel();
 						}

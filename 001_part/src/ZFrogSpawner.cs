@@ -174,7 +174,7 @@ public class ZFrogSpawner : MonoBehaviour, ZIGameStateListener {
             }
             
             uint levelType = ZGameStateManager.m_InstanceRef.GetLevelType();
-            if (levelType != 4u && levelType != 5u)
+            if (levelType != (uint)ZGameStateManager.LevelType.TRON && levelType != (uint)ZGameStateManager.LevelType.PAINT)
             {
                 ZInputControllerBehaviour inputController = frog.GetComponent<ZInputControllerBehaviour>();
                 if (inputController)

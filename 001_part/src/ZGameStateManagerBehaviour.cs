@@ -24,15 +24,15 @@ public class ZGameStateManagerBehaviour : MonoBehaviour
 		
 		if (ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.BATTLE &&
 			ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT &&
-			ZGameStateManager.m_InstanceRef.GetLevelType() != 6 &&
-			ZGameStateManager.m_InstanceRef.GetLevelType() != 7 &&
-			ZGameStateManager.m_InstanceRef.GetLevelType() != 12 &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != (uint)ZGameStateManager.LevelType.MENU &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != (uint)ZGameStateManager.LevelType.BATTLE &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != (uint)ZGameStateManager.LevelType.CREDIT &&
 			ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT)
 			ZGameStateManager.m_InstanceRef.PathManagerSetup();
 		
 		if (ZGameStateManager.m_InstanceRef.GetGameMode() != ZGameStateManager.GameMode.PAINT &&
-			ZGameStateManager.m_InstanceRef.GetLevelType() != 6 &&
-			ZGameStateManager.m_InstanceRef.GetLevelType() != 12)
+			ZGameStateManager.m_InstanceRef.GetLevelType() != (uint)ZGameStateManager.LevelType.MENU &&
+			ZGameStateManager.m_InstanceRef.GetLevelType() != (uint)ZGameStateManager.LevelType.CREDIT)
 			
 			ZGameStateManager.m_InstanceRef.SpawnerSetup();
 		

@@ -85,7 +85,7 @@ public class ZMenuInGame : MonoBehaviour, ZIGameStateListener
 	{
 		PauseBtn.transform.position = pauseBtnOrig;
 		
-		ZGameStateManager.m_InstanceRef.SetLevelType(6);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.MENU);
 		ZGameStateManager.m_InstanceRef.EmptyListeners();
 		Application.LoadLevel("Loading");
 	}
@@ -114,7 +114,7 @@ public class ZMenuInGame : MonoBehaviour, ZIGameStateListener
 	void OnGameEndMainMenu()
 	{
 		ZAudioManager.m_InstanceRef.StopMusic();
-		ZGameStateManager.m_InstanceRef.SetLevelType(6);
+		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.MENU);
 		ZAudioManager.m_InstanceRef.PlayMenuMusic();
 		ZGameStateManager.m_InstanceRef.EmptyListeners();
 		ZGameStateManager.m_InstanceRef.LoadSelectedLevel();
