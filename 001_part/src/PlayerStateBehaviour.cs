@@ -871,7 +871,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
     	m_GoalTrigger = false;
     	m_Dying = true;
     
-    	ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerId, 0, 1);
+    	ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerId, (uint)ZPlayerGameStats.DEATHS, 1);
     
     	PlayDeathAnim();
 

@@ -60,12 +60,12 @@ public class ZBattleState : ZGameModeState
 				m_PlayerState.OnUsePowerup();
 			}
 			Object.Destroy(gobj);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)4, 1);
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)8, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.POWERUP, 1);
 		}
 		if (gobj.name == "LadyFrog(Clone)") 
 		{
-			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)1, 1); 	// lady frog saved
+			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.LADY_FROGS, 1); 	// lady frog saved
 			ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint(ZAudioManager.ZSoundEffect.SE_LadyFrogCapture, m_PlayerState.transform.position);
 			ZAudioManager.m_InstanceRef.ChangeMusicPitch(.75f);
 			

@@ -39,8 +39,8 @@ public class ZPlayerDeathVolume : MonoBehaviour
 				{	
 					if (player.m_DireFrog == false)
 					{
-						//Add our player death to the stats
-						ZGameStateManager.m_InstanceRef.IncrementStats(m_PlayerId,(uint)3,(uint)1);
+						//Add the kill to this volume's player's stats
+						ZGameStateManager.m_InstanceRef.IncrementStats(m_PlayerId,(uint)ZPlayerGameStats.KILLS,1);
 						
 						ZAudioManager.m_InstanceRef.PlayPlayerSoundEffect(ZAudioManager.ZSoundEffect.SE_SquashDeath, player.m_PlayerAudio);
 						player.OnEnterDeathVolume(gameObject);

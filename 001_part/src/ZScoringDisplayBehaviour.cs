@@ -224,7 +224,7 @@ public class ZScoringDisplayBehaviour : MonoBehaviour, ZIGameStateListener
             }
             else
             {
-                int roundRank = (int)ZGameStateManager.m_InstanceRef.GetStat(3, (uint)(m_PlayerIndex - 1));
+                int roundRank = (int)ZGameStateManager.m_InstanceRef.GetStat((uint)ZPlayerGameStats.KILLS, (uint)(m_PlayerIndex - 1));
                 if (m_PlayerScore != roundRank)
                 {
                     m_PlayerScore = roundRank;
