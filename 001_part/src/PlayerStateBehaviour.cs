@@ -450,7 +450,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
         	{
         		ZAwardManager.UnlockAward( 4 );
         	}
-    		ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint( (ZAudioManager.ZSoundEffect)(8 + m_HasPowerup), transform.position );
+    		ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint( (ZAudioManager.ZSoundEffect)((int)ZAudioManager.ZSoundEffect.SE_FreezePower + m_HasPowerup), transform.position );
 			m_Powerups[m_HasPowerup]();
 			RemovePowerup();
 		}

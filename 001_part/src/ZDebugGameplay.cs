@@ -1,6 +1,6 @@
 /*
- * Each frame polls player 0's joystick buttons and, when bit 128 is released after being held,
- * advances the game to its next round.
+ * Each frame polls player 0's joystick buttons and, when the select button is released after being
+ * held, advances the game to its next round.
  */
 #define ZDEBUG
 
@@ -33,11 +33,11 @@ public class Debugger
 		prevButtons = buttons;
 		buttons = ZInputManager.m_InstanceRef.GetJoyStickButtons(0u);
 		
-		if ((128u & buttons) > 0u)
+		if (((uint)ZJoystickEvent.DigitalButtons.eSelect & buttons) > 0u)
 		{
 			m_UpKeyTechnique = true;
 		}
-		if (m_UpKeyTechnique && (128u & buttons) == 0u)
+		if (m_UpKeyTechnique && ((uint)ZJoystickEvent.DigitalButtons.eSelect & buttons) == 0u)
 		{
 			m_UpKeyTechnique = false;
 			ZGameStateManager.m_InstanceRef.EnterNextRound();

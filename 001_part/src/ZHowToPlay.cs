@@ -31,7 +31,7 @@ public class ZHowToPlay : MonoBehaviour
 		{
 			m_Buttons = ZMobileInputManager.m_InstanceRef.GetJoyStickButtons(0);
 			// Previous card
-			if ((m_Buttons & 16384u) != 0)
+			if ((m_Buttons & (uint)ZJoystickEvent.DigitalButtons.eLeftStickLeft) != 0)
 			{
 				m_TitleCards[m_CurrentCard].SetActiveRecursively(false);
 				
@@ -49,7 +49,7 @@ public class ZHowToPlay : MonoBehaviour
 				
 			}
 			// Next card
-			else if ((m_Buttons & 32768u) != 0)
+			else if ((m_Buttons & (uint)ZJoystickEvent.DigitalButtons.eLeftStickRight) != 0)
 			{
 				m_TitleCards[m_CurrentCard].SetActiveRecursively(false);
 				

@@ -181,22 +181,22 @@ public class ZInfoScreen : MonoBehaviour
 				m_UpKeyTechnique[i] = true;
 
 				//up and usually forward
-				if ((joybutt & 4096u) != 0)
+				if ((joybutt & (uint)ZJoystickEvent.DigitalButtons.eLeftStickUp) != 0)
 				{
 					m_Frogs[i].transform.forward = new Vector3(0, 0, 1);
 				}
 				//down
-				else if ((joybutt & 8192u) != 0)
+				else if ((joybutt & (uint)ZJoystickEvent.DigitalButtons.eLeftStickDown) != 0)
 				{
 					m_Frogs[i].transform.forward = new Vector3(0, 0, -1);
 				}
 				//left
-				else if ((joybutt & 16384u) != 0)
+				else if ((joybutt & (uint)ZJoystickEvent.DigitalButtons.eLeftStickLeft) != 0)
 				{
 					m_Frogs[i].transform.forward = new Vector3(-1, 0, 0);
 				}
 				//right
-				else if ((joybutt & 32768u) != 0)
+				else if ((joybutt & (uint)ZJoystickEvent.DigitalButtons.eLeftStickRight) != 0)
 				{
 					m_Frogs[i].transform.forward = new Vector3(1, 0, 0);
 				}

@@ -108,7 +108,7 @@ public class ZInputControllerBehaviour : MonoBehaviour {
 		if (m_MeshSwapAnim) {
 			m_MeshSwapAnim.SetMesh (0);
 		}
-		m_SoundEffect = (uint)(16 + m_PlayerController);
+		m_SoundEffect = (uint)((int)ZAudioManager.ZSoundEffect.SE_FrogJump + m_PlayerController);
 	}
 
 	public void InitializeControllerMap()

@@ -214,7 +214,7 @@ public class ZLogSpawner : MonoBehaviour, ZIGameStateListener {
                 child.SetActiveRecursively(false);
         }
 
-        m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject(1u);
+        m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG);
         ZGameStateManager.GameMode gameMode = ZGameStateManager.m_InstanceRef.GetGameMode();
         
         ZLogSpawner.m_MaxFrogs = 1;
@@ -248,8 +248,8 @@ public class ZLogSpawner : MonoBehaviour, ZIGameStateListener {
             }
 
             m_Objects = new GameObject[2];
-            m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject(1u);
-            m_Objects[1] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject(2u);
+            m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG);
+            m_Objects[1] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.FLY);
                     
         }
         else if (gameMode == ZGameStateManager.GameMode.LADY_FROG)
@@ -260,8 +260,8 @@ public class ZLogSpawner : MonoBehaviour, ZIGameStateListener {
             m_Frequency = 4.0f;
 
             m_Objects = new GameObject[2];
-            m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject(1u);
-            m_Objects[1] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject(2u);
+            m_Objects[0] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.LADY_FROG);
+            m_Objects[1] = ZGameStateManager.m_InstanceRef.m_SpawnManager.GetSpawnObject((uint)ZSpawnManager.SpawnObjects.FLY);
         }
         else
         {

@@ -1,6 +1,6 @@
 /*
  * Toggles game time between stopped (scale 0) and normal (scale 1) whenever the mobile swipe
- * events include bit 128.
+ * events include the select button.
  */
 using UnityEngine;
 
@@ -12,7 +12,7 @@ public class ZPauseGameBehaviour : MonoBehaviour
 	void Update()
 	{
 		uint buttons = ZMobileInputManager.m_InstanceRef.GetSwipeEvents();
-		if ((buttons & 128u) > 0u)
+		if ((buttons & (uint)ZJoystickEvent.DigitalButtons.eSelect) > 0u)
 		{
 			m_PausedGameTime = !m_PausedGameTime;
 			ZGameStateManager.m_InstanceRef.SetTimeScale(m_PausedGameTime ? 0.0f : 1.0f);

@@ -112,7 +112,7 @@ public class ZStatsScreen : MonoBehaviour
         ZGameSaveManager.AutoSaveAsync();
         //Play round end sound effect.
         //Music begins immediately
-        ZAudioManager.m_InstanceRef.PlaySoundEffectAsMusic(39);
+        ZAudioManager.m_InstanceRef.PlaySoundEffectAsMusic((uint)ZAudioManager.ZSoundEffect.SE_VictoryFanfare);
 
         uint numPlayers = ZGameStateManager.m_InstanceRef.GetNumPlayers();
         if (ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT))

@@ -49,7 +49,7 @@ public class ZTransitionMessage : MonoBehaviour, ZIGameStateListener
     public void OnGameEndEvent()
     {
 
-		if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT) && ZGameStateManager.m_InstanceRef.GetTotalRounds() < 50u)
+		if(ZGameStateManager.m_InstanceRef.CheckOption(ZGameStateManager.GameplayOptions.FREAKOUT) && ZGameStateManager.m_InstanceRef.GetTotalRounds() < ZGameStateManager.m_FreakoutMaxRounds)
 		{
 			m_MessageText.text = m_Failure;
 		}
