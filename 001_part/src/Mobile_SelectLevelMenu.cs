@@ -95,7 +95,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 		
 		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.EIGHT_BIT);
 		
-		if ((bool)masterObj)
+		if (masterObj)
 		{		
 			masterObj.ShowTrackSelection();
 		}
@@ -111,7 +111,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 		//Add other soundtrack
 		ZAudioManager.m_InstanceRef.InsertTrackByName(ZStringManager.StringId.MM_CastleMusicTrack);
 		
-		if ((bool)masterObj)
+		if (masterObj)
 		{		
 			masterObj.ShowTrackSelection();
 		}
@@ -126,7 +126,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 		//Add other soundtrack
 		ZAudioManager.m_InstanceRef.InsertTrackByName(ZStringManager.StringId.MM_ContraMusicTrack);
 		
-		if ((bool)masterObj)
+		if (masterObj)
 		{		
 			masterObj.ShowTrackSelection();
 		}
@@ -137,7 +137,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 		SetupConditions();
 		
 		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.TRON);
-		if ((bool)masterObj)
+		if (masterObj)
 		{		
 			masterObj.ShowTrackSelection();
 		}
@@ -148,7 +148,7 @@ public class Mobile_SelectLevelMenu : MonoBehaviour {
 		SetupConditions();
 		
 		ZGameStateManager.m_InstanceRef.SetLevelType((uint)ZGameStateManager.LevelType.DDR);
-		if ((bool)masterObj)
+		if (masterObj)
 		{		
 			masterObj.ShowTrackSelection();
 		}

@@ -247,7 +247,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
   
   	public int GetLadyFrogCount()
   	{
-    	ZFrogSteal steal = (ZFrogSteal)GetComponentInChildren<ZFrogSteal>();
+    	ZFrogSteal steal = GetComponentInChildren<ZFrogSteal>();
     	if ( steal != null )
     	{
       		return steal.GetLadyFrogCount();
@@ -516,7 +516,7 @@ public class ZPlayerStateBehaviour : MonoBehaviour
   
   	public void DecoCardSpeed( float speed )
   	{
-    	ZDecoSpinner deco = (ZDecoSpinner) GetComponentInChildren<ZDecoSpinner>();
+    	ZDecoSpinner deco = GetComponentInChildren<ZDecoSpinner>();
     	if ( deco )
     	{
       		deco.m_Yaw = speed;

@@ -102,7 +102,7 @@ public class ZBattleState : ZGameModeState
 	public void OnDeactivateDeathVolume()
 	{
 		ZInputControllerBehaviour icb = m_PlayerState.GetComponent<ZInputControllerBehaviour>();
-		icb.SetJumpSE((uint)((uint)icb.m_PlayerController + (uint)ZAudioManager.ZSoundEffect.SE_FrogJump));
+		icb.SetJumpSE((uint)icb.m_PlayerController + (uint)ZAudioManager.ZSoundEffect.SE_FrogJump);
 
 		ZLogSpawner.DecrementLadyFrogCount();
 		if( DeathVolumeState())

@@ -27,13 +27,13 @@ public class ZColorLoop : MonoBehaviour
 	
 	public void ResetColor(Color color)
 	{
-		Renderer[] meshes = GetComponentsInChildren<Renderer>() as Renderer[];
+		Renderer[] meshes = GetComponentsInChildren<Renderer>();
 		foreach (Renderer mesh in meshes)
 		{
-			Material[] materials = mesh.materials as Material[];
+			Material[] materials = mesh.materials;
 			foreach (Material material in materials)
 			{
-				if (!!material.HasProperty(m_MatColor))
+				if (material.HasProperty(m_MatColor))
 				{
 					material.SetColor(m_MatColor, color);
 				}
@@ -79,13 +79,13 @@ public class ZColorLoop : MonoBehaviour
 								m_BaseColor.a);
 		}
 		
-		MeshRenderer[] meshes = GetComponentsInChildren<MeshRenderer>() as MeshRenderer[];
+		MeshRenderer[] meshes = GetComponentsInChildren<MeshRenderer>();
 		foreach (MeshRenderer mesh in meshes)
 		{
-			Material[] materials = mesh.materials as Material[];
+			Material[] materials = mesh.materials;
 			foreach (Material material in materials)
 			{
-				if (!!material.HasProperty(m_MatColor))
+				if (material.HasProperty(m_MatColor))
 				{
 					material.SetColor(m_MatColor, result);
 				}

@@ -19,7 +19,7 @@ public class ZDeathClockBehaviour : MonoBehaviour
 		{
 			counter = 0.0f;
 		}
-		SetString((((uint)counter)).ToString());
+		SetString(((uint)counter).ToString());
 	}
 
 	void SetString(string s)

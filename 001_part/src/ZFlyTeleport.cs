@@ -19,8 +19,8 @@ public class ZFlyTeleport : MonoBehaviour
     {
         if (m_Wait <= 0)
         {
-            float posX = Random.Range((int)-5, (int)5);
-            float posZ = Random.Range((int)0, (int)m_Columns) + m_MinZ;
+            float posX = Random.Range(-5, 5);
+            float posZ = Random.Range(0, m_Columns) + m_MinZ;
             transform.position = new Vector3(posX, 0.5f, posZ);
 
             m_Wait = m_Frequency;

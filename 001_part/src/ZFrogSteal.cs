@@ -235,14 +235,14 @@ public class ZFrogSteal : MonoBehaviour {
     //! Sets the material in the renderer.
     //! \param[in] index Index into material array.
     private void ChangeMaterial( int index ) {
-        ParticleRenderer particleRenderer = (ParticleRenderer)m_ParticleSystem.GetComponent<ParticleRenderer>();
+        ParticleRenderer particleRenderer = m_ParticleSystem.GetComponent<ParticleRenderer>();
         particleRenderer.material = m_Materials[index];
     }
 
     //! Resets the color array to a fresh one of the same length.
     //! Called at new set of levels.
     private void ResetColor() {
-        ParticleAnimator particleAnimator = (ParticleAnimator)m_ParticleSystem.GetComponent<ParticleAnimator>();
+        ParticleAnimator particleAnimator = m_ParticleSystem.GetComponent<ParticleAnimator>();
         particleAnimator.colorAnimation = new Color[particleAnimator.colorAnimation.Length];
     }
 
@@ -250,7 +250,7 @@ public class ZFrogSteal : MonoBehaviour {
     //! Only those at index values below passed in.
     //! \param[in] index Index into array of colors.
     private void AddColor( int index ) {
-        ParticleAnimator particleAnimator = (ParticleAnimator)m_ParticleSystem.GetComponent<ParticleAnimator>();
+        ParticleAnimator particleAnimator = m_ParticleSystem.GetComponent<ParticleAnimator>();
         Color[] particleColorAnimation = new Color[particleAnimator.colorAnimation.Length];
 
         for(int a = 0; a < particleColorAnimation.Length; ++a) {
@@ -271,7 +271,7 @@ public class ZFrogSteal : MonoBehaviour {
     //! Only those at index values below passed in.
     //! \param[in] index Index into color array.
     private void RemoveColor( int index ) {
-        ParticleAnimator particleAnimator = (ParticleAnimator)m_ParticleSystem.GetComponent<ParticleAnimator>();
+        ParticleAnimator particleAnimator = m_ParticleSystem.GetComponent<ParticleAnimator>();
         Color[] particleColorAnimation = new Color[particleAnimator.colorAnimation.Length];
 
         for(int a = 0; a < particleColorAnimation.Length; ++a) {

@@ -59,7 +59,7 @@ public class ZGoalCaptureState : ZGameModeState
 				m_PlayerState.OnUsePowerup();
 			}
 			
-			GameObject.Destroy((UnityEngine.Object)gobj);
+			GameObject.Destroy(gobj);
 			m_PlayerState.ParticleRendererVisible("FlyPowerupParticle", true);
 			
 			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
@@ -78,7 +78,7 @@ public class ZGoalCaptureState : ZGameModeState
 			else
 			{
 				ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint(ZAudioManager.ZSoundEffect.SE_LadyFrogCapture, m_PlayerState.transform.position);
-				GameObject.Destroy((UnityEngine.Object)gobj);
+				GameObject.Destroy(gobj);
 				ZGameStateManager.m_InstanceRef.RemoveLadyFrog();
 				if(m_Particles)
 				{

@@ -206,7 +206,7 @@ public class ZInfoScreen : MonoBehaviour
 				// Player i gets the sound i steps after SE_FrogJump in the enum, so player 2
 				// plays SE_FrogJump + 2. This relies on those sounds being consecutive enum
 				// values.
-				ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint((ZAudioManager.ZSoundEffect)((uint)(ZAudioManager.ZSoundEffect.SE_FrogJump) + (uint)i), new Vector3(0, 1, -14.5f));
+				ZAudioManager.m_InstanceRef.PlaySoundEffectAtPoint((ZAudioManager.ZSoundEffect)((uint)ZAudioManager.ZSoundEffect.SE_FrogJump + i), new Vector3(0, 1, -14.5f));
 				m_UpKeyTechnique[i] = false;
 			}
 		}

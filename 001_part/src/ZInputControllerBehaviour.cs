@@ -325,7 +325,7 @@ public class ZInputControllerBehaviour : MonoBehaviour {
 						m_Anim.Play("Jump");
 						m_Anim["Jump"].speed = m_AnimSpeed*ZGameStateManager.m_InstanceRef.GetTimeScale();
 					}
-					ZAudioManager.m_InstanceRef.PlayPlayerSoundEffect((ZAudioManager.ZSoundEffect)((int)m_SoundEffect), m_PlayerState.m_PlayerAudio);
+					ZAudioManager.m_InstanceRef.PlayPlayerSoundEffect((ZAudioManager.ZSoundEffect)m_SoundEffect, m_PlayerState.m_PlayerAudio);
 				}
 				m_ResetButton = false;
 			}

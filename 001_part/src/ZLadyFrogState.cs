@@ -80,7 +80,7 @@ public class ZLadyFrogState : ZGameModeState
 				m_PlayerState.OnUsePowerup();
 			}
 			
-			GameObject.Destroy((UnityEngine.Object)gobj);
+			GameObject.Destroy(gobj);
 			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.FLIES, 1);
 			ZGameStateManager.m_InstanceRef.IncrementStats((uint)m_PlayerState.m_PlayerId, (uint)ZPlayerGameStats.POWERUP, 1);
 			m_PlayerState.OnSpawnFlyParticle();
@@ -96,7 +96,7 @@ public class ZLadyFrogState : ZGameModeState
 			}
 			else
 			{
-				GameObject.Destroy((UnityEngine.Object)gobj);
+				GameObject.Destroy(gobj);
 				ZGameStateManager.m_InstanceRef.RemoveLadyFrog();
 				if(m_Particles)
 				{

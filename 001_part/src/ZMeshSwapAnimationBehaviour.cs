@@ -16,16 +16,16 @@ public class ZMeshSwapAnimationBehaviour : MonoBehaviour
 	private void OnEnable()
 	{
 		m_PrevIndex = 0;
-		(m_Meshes[0].renderer as Renderer).enabled = true;
+		m_Meshes[0].renderer.enabled = true;
 	}
 	
 	private void OnDisable()
 	{
 		foreach (GameObject mesh in m_Meshes)
 		{
-			if (!!mesh)
+			if (mesh)
 			{
-				(mesh.renderer as Renderer).enabled = false;
+				mesh.renderer.enabled = false;
 			}
 		}
 	}
@@ -39,13 +39,13 @@ public class ZMeshSwapAnimationBehaviour : MonoBehaviour
 	{
 		foreach (GameObject mesh in m_Meshes)
 		{
-			if (!!mesh)
+			if (mesh)
 			{
-				(mesh.renderer as Renderer).enabled = false;
+				mesh.renderer.enabled = false;
 			}
 		}
 		m_PrevIndex = 0;
-		(m_Meshes[0].renderer as Renderer).enabled = true;
+		m_Meshes[0].renderer.enabled = true;
 	}
 	
 	public void SetMesh(float delta)
@@ -57,14 +57,14 @@ public class ZMeshSwapAnimationBehaviour : MonoBehaviour
 			return;
 		}
 		
-		int next = (int)(delta * (int)m_Meshes.Length);
-		if (next >= (int)m_Meshes.Length)
+		int next = (int)(delta * m_Meshes.Length);
+		if (next >= m_Meshes.Length)
 		{
 			--next;
 		}
 		
-		(m_Meshes[m_PrevIndex].renderer as Renderer).enabled = false;
-		(m_Meshes[next].renderer as Renderer).enabled = true;
+		m_Meshes[m_PrevIndex].renderer.enabled = false;
+		m_Meshes[next].renderer.enabled = true;
 		m_PrevIndex = next;
 	}
 }

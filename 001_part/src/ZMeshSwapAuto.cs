@@ -20,9 +20,9 @@ public class ZMeshSwapAuto : MonoBehaviour
 	{
 		foreach (GameObject mesh in m_Meshes)
 		{
-			if (!!mesh)
+			if (mesh)
 			{
-				(mesh.renderer as Renderer).enabled = false;
+				mesh.renderer.enabled = false;
 			}
 		}
 	}
@@ -34,9 +34,9 @@ public class ZMeshSwapAuto : MonoBehaviour
 	{
 		foreach (GameObject mesh in m_Meshes)
 		{
-			if (!!mesh)
+			if (mesh)
 			{
-				(mesh.renderer as Renderer).enabled = false;
+				mesh.renderer.enabled = false;
 			}
 		}
 		m_Delta = 0.0f;
@@ -51,14 +51,14 @@ public class ZMeshSwapAuto : MonoBehaviour
 			m_Delta = 0.0f;
 		}
 		
-		int next = (int)(m_Delta * (int)m_Meshes.Length);
-		if (next >= (int)m_Meshes.Length)
+		int next = (int)(m_Delta * m_Meshes.Length);
+		if (next >= m_Meshes.Length)
 		{
 			--next;
 		}
 		
-		(m_Meshes[m_PrevIndex].renderer as Renderer).enabled = false;
-		(m_Meshes[next].renderer as Renderer).enabled = true;
+		m_Meshes[m_PrevIndex].renderer.enabled = false;
+		m_Meshes[next].renderer.enabled = true;
 		m_PrevIndex = next;
 	}
 }

@@ -42,7 +42,7 @@ public class ZNeoGoalTriggerBehaviour : MonoBehaviour, ZIGameStateListener
 	{
 		// Shows the outlines of certain elements in the scene
 		Gizmos.color = m_EditorColor;
-		BoxCollider collider = (BoxCollider)GetComponent<BoxCollider>();
+		BoxCollider collider = GetComponent<BoxCollider>();
 		if (collider)
 		{
 			Gizmos.DrawWireCube(transform.position + collider.center, collider.size);

@@ -107,8 +107,8 @@ public class ZOtterBehaviour : MonoBehaviour
 	private void Teleport()
 	{
 		// m_Platforms must hold at least one entry, otherwise the indexing below fails.
-		int index = UnityEngine.Random.Range(0, (int)m_Platforms.Count);
-		BoxCollider collider = m_Platforms[index].GetComponent<BoxCollider>() as BoxCollider;
+		int index = UnityEngine.Random.Range(0, m_Platforms.Count);
+		BoxCollider collider = m_Platforms[index].GetComponent<BoxCollider>();
 		// Places the otter 2 units past the collider's right edge. Example: a platform at x = -6
 		// with a 4-wide collider gives -6 + 2 + 2 = -2.
 		float posX = m_Platforms[index].transform.position.x + 2.0f + (collider.bounds.size.x * 0.5f);
@@ -117,7 +117,7 @@ public class ZOtterBehaviour : MonoBehaviour
 		
 		ZSyncPathAgentBehaviour pathAgent = m_Platforms[index].GetComponent<ZSyncPathAgentBehaviour>();
 		// A platform without a path agent keeps the speed left from the previous teleport.
-		if (!!pathAgent)
+		if (pathAgent)
 		{
 			m_PlatformSpeed = pathAgent.m_Path.m_Speed;
 		}
@@ -128,13 +128,13 @@ public class ZOtterBehaviour : MonoBehaviour
 		// to one pass over the list.
 		while (0.0f < base.transform.position.x && count < m_Platforms.Count && 0.0f < m_Platforms[index].transform.position.x)
 		{
-			collider = m_Platforms[index].GetComponent<BoxCollider>() as BoxCollider;
+			collider = m_Platforms[index].GetComponent<BoxCollider>();
 			posX = m_Platforms[index].transform.position.x + 2.0f + (collider.bounds.size.x * 0.5f);
 			posZ = m_Platforms[index].transform.position.z;
 			base.transform.position = new Vector3(posX, base.transform.position.y, posZ);
 			
 			pathAgent = m_Platforms[index].GetComponent<ZSyncPathAgentBehaviour>();
-			if (!!pathAgent)
+			if (pathAgent)
 			{
 				m_PlatformSpeed = pathAgent.m_Path.m_Speed;
 			}

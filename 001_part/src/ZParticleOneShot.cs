@@ -11,7 +11,7 @@ public class ZParticleOneShot : MonoBehaviour
 	
 	public void Start()
 	{
-		m_Emitter = base.gameObject.GetComponent<ParticleEmitter>() as ParticleEmitter;
+		m_Emitter = base.gameObject.GetComponent<ParticleEmitter>();
 		m_Emitter.emit = true;
 		m_Wait = m_Emitter.maxEnergy;
 	}
@@ -20,7 +20,7 @@ public class ZParticleOneShot : MonoBehaviour
 	{
 		// Unity calls OnEnable before the first Start, when the emitter is not cached yet, so
 		// Start handles that first run.
-		if (!!m_Emitter)
+		if (m_Emitter)
 		{
 			m_Emitter.emit = true;
 			m_Wait = m_Emitter.maxEnergy;

@@ -26,12 +26,12 @@ public class ZPatrolBehaviour : MonoBehaviour
 	private void Start()
 	{
 		m_CurrentViewModel = 0u;
-		if (!!m_ViewModelB)
+		if (m_ViewModelB)
 		{ m_ViewModelB.active = false; }
 		
 		// Needs at least two waypoint entries. If either is missing, m_Current stays null and
 		// Update does nothing.
-		if (m_Waypoints.Length > 1 && !!m_Waypoints[0] && !!m_Waypoints[1])
+		if (m_Waypoints.Length > 1 && m_Waypoints[0] && m_Waypoints[1])
 		{
 			m_Current = m_Waypoints[0];
 			m_CurrentIndex = 0u;
@@ -46,7 +46,7 @@ public class ZPatrolBehaviour : MonoBehaviour
 	
 	private void Update()
 	{
-		if (!!m_Current)
+		if (m_Current)
 		{
 			float distance = Vector3.Distance(transform.position, m_Current.transform.position);
 			if (distance < 64.0f)
@@ -54,7 +54,7 @@ public class ZPatrolBehaviour : MonoBehaviour
 				// The direction flips rather than steering toward the waypoint, so waypoints act
 				// as turn-around markers.
 				m_X = -m_X;
-				if (!!m_ViewModelB && m_CurrentViewModel == 0u)
+				if (m_ViewModelB && m_CurrentViewModel == 0u)
 				{
 					m_ViewModel.active = false;
 					m_ViewModelB.active = true;

@@ -12,14 +12,14 @@ public class ZPlayerDeathVolume : MonoBehaviour
 
 	void Start()
 	{
-		m_Box = (BoxCollider)GetComponent<BoxCollider>();
+		m_Box = GetComponent<BoxCollider>();
 	}
 	
 	void OnDrawGizmos ()
 	{
 		// Shows the outlines of certain elements in the scene
 		Gizmos.color = m_EditorColor;
-		m_Box = (BoxCollider)GetComponent<BoxCollider>();
+		m_Box = GetComponent<BoxCollider>();
 		if (m_Box)
 		{
 			Gizmos.DrawWireCube(transform.position + m_Box.center, m_Box.size);

@@ -30,8 +30,8 @@ public class ZSaveTiles : MonoBehaviour
 	{
 		ZGameStateManager.m_InstanceRef.SetGameMode(ZGameStateManager.GameMode.DEBUG);
 		
-		ZCoopTileBehaviour[] tilesLower = m_TilesLower.GetComponentsInChildren<ZCoopTileBehaviour>() as ZCoopTileBehaviour[];
-		ZCoopTileBehaviour[] tilesUpper = m_TilesUpper.GetComponentsInChildren<ZCoopTileBehaviour>() as ZCoopTileBehaviour[];
+		ZCoopTileBehaviour[] tilesLower = m_TilesLower.GetComponentsInChildren<ZCoopTileBehaviour>();
+		ZCoopTileBehaviour[] tilesUpper = m_TilesUpper.GetComponentsInChildren<ZCoopTileBehaviour>();
 		// Loops over the lower tiles and indexes the upper array with the same i, so the upper
 		// group needs at least as many tiles as the lower.
 		for (int i = 0; i < tilesLower.Length; ++i)
@@ -40,7 +40,7 @@ public class ZSaveTiles : MonoBehaviour
 			tilesUpper[i].OnEnableTileMaterialsEvent();
 		}
 		
-		ZPlayerStateBehaviour playerState = m_FrogBrush.GetComponent<ZPlayerStateBehaviour>() as ZPlayerStateBehaviour;
+		ZPlayerStateBehaviour playerState = m_FrogBrush.GetComponent<ZPlayerStateBehaviour>();
 		// The brush's component id is set to 0 here, while m_FrogId is passed separately to
 		// InitializePlayer.
 		playerState.m_PlayerId = 0;
@@ -66,15 +66,15 @@ public class ZSaveTiles : MonoBehaviour
 		
 		if (m_Write)
 		{
-			ZCoopTileBehaviour[] tilesLower = m_TilesLower.GetComponentsInChildren<ZCoopTileBehaviour>() as ZCoopTileBehaviour[];
-			ZCoopTileBehaviour[] tilesUpper = m_TilesUpper.GetComponentsInChildren<ZCoopTileBehaviour>() as ZCoopTileBehaviour[];
+			ZCoopTileBehaviour[] tilesLower = m_TilesLower.GetComponentsInChildren<ZCoopTileBehaviour>();
+			ZCoopTileBehaviour[] tilesUpper = m_TilesUpper.GetComponentsInChildren<ZCoopTileBehaviour>();
 			
 			// The pattern object is created on the first write and reused afterwards, so its
 			// arrays keep the tile counts seen on that first write.
 			if (m_Pattern == null)
 			{
 				GameObject patternObj = new GameObject("_PaintPattern");
-				m_Pattern = patternObj.AddComponent<ZPaintPattern>() as ZPaintPattern;
+				m_Pattern = patternObj.AddComponent<ZPaintPattern>();
 				m_Pattern.m_TilesLower = new int[tilesLower.Length];
 				m_Pattern.m_TilesUpper = new int[tilesUpper.Length];
 			}
@@ -89,7 +89,7 @@ public class ZSaveTiles : MonoBehaviour
 		
 		if (m_ChangeFrogId)
 		{
-			ZPlayerStateBehaviour playerState = m_FrogBrush.GetComponent<ZPlayerStateBehaviour>() as ZPlayerStateBehaviour;
+			ZPlayerStateBehaviour playerState = m_FrogBrush.GetComponent<ZPlayerStateBehaviour>();
 			playerState.m_PlayerId = m_FrogId;
 			m_ChangeFrogId = false;
 		}

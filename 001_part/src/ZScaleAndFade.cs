@@ -38,11 +38,11 @@ public class ZScaleAndFade : MonoBehaviour
 		SetObjTransform(ref obj);
 		
 		// Add despawn
-		ZDespawn de = obj.AddComponent<ZDespawn>() as ZDespawn;
+		ZDespawn de = obj.AddComponent<ZDespawn>();
 		de.m_Despawn = m_Life;
 		
 		// Add fade
-		ZFadeInOut fi = obj.AddComponent<ZFadeInOut>() as ZFadeInOut;
+		ZFadeInOut fi = obj.AddComponent<ZFadeInOut>();
 		fi.m_MaxFade = 1.0f;
 		fi.m_FadeTime = m_Life;
 		fi.m_FadeSpeed = 1.0f;
@@ -50,7 +50,7 @@ public class ZScaleAndFade : MonoBehaviour
 		fi.Init(1.0f);
 		
 		// Add scale up
-		ZScaleInOut si = obj.AddComponent<ZScaleInOut>() as ZScaleInOut;
+		ZScaleInOut si = obj.AddComponent<ZScaleInOut>();
 		si.m_ScaleSpeed = 1.0f;
 		si.m_MaxScale = m_MaxScale;
 	}

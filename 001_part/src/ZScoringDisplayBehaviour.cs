@@ -198,7 +198,7 @@ public class ZScoringDisplayBehaviour : MonoBehaviour, ZIGameStateListener
 	            {
 	                m_Skull.renderer.enabled = false;
 	                // Get the current lives and update the display
-	                m_PlayerLives = (int)ZGameStateManager.m_InstanceRef.GetLifeCount(m_PlayerIndex - 1);
+	                m_PlayerLives = ZGameStateManager.m_InstanceRef.GetLifeCount(m_PlayerIndex - 1);
 	                SetLivesDisplay((uint)m_PlayerLives);
 	            }		
 			}

@@ -40,8 +40,8 @@ public class ZSpawnLadyFrog : MonoBehaviour {
 			Vector3 spawnPos = m_SpawnLocations[spawnIndex].transform.position;
 			
 			GameObject clone = (GameObject) Object.Instantiate( m_LadyFrog, new Vector3( spawnPos.x, 0, spawnPos.z ), Quaternion.identity );
-			ZLadyFrogPickup frogPickup = (ZLadyFrogPickup)clone.GetComponent<ZLadyFrogPickup>();
-			ZTimeTranslateBehaviour translate = (ZTimeTranslateBehaviour) m_SpawnLocations[spawnIndex].GetComponent<ZTimeTranslateBehaviour>();
+			ZLadyFrogPickup frogPickup = clone.GetComponent<ZLadyFrogPickup>();
+			ZTimeTranslateBehaviour translate = m_SpawnLocations[spawnIndex].GetComponent<ZTimeTranslateBehaviour>();
 			
 			clone.SetActiveRecursively( true );
 			

@@ -69,7 +69,7 @@ public class ZTimerBehaviour : MonoBehaviour, ZIGameStateListener
 		m_TimerTextMesh.transform.localPosition = new Vector3( 270f, 0.0f, 0.0f );
 		
 		// Init bar to be green
-		Material m = ((MeshRenderer)GetComponentInChildren< MeshRenderer >()).material;
+		Material m = GetComponentInChildren< MeshRenderer >().material;
 		if( m )
 			m.SetColor( "_Color", Color.green );
     }

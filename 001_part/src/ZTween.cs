@@ -29,7 +29,7 @@ class ZTween
 	
 	public static void FadeTo(GameObject gobj, float alpha, float time, float unknown)
 	{
-		MeshRenderer meshRenderer = gobj.GetComponent<MeshRenderer>() as MeshRenderer;
+		MeshRenderer meshRenderer = gobj.GetComponent<MeshRenderer>();
 		Material[] materials = meshRenderer.materials;
 		foreach (Material material in materials)
 		{
@@ -44,7 +44,7 @@ class ZTween
 	
 	public static void FadeTo(GameObject gobj, float alpha, float time, float unknown, string colorProp)
 	{
-		MeshRenderer meshRenderer = gobj.GetComponent<MeshRenderer>() as MeshRenderer;
+		MeshRenderer meshRenderer = gobj.GetComponent<MeshRenderer>();
 		Material[] materials = meshRenderer.materials;
 		foreach (Material material in materials)
 		{
