@@ -28,8 +28,7 @@ public class FPS : MonoBehaviour
 		if (0 >= timeleft)
 		{
 			float fps = accum / frames;
-			string format = System.String.Format("{0:F2} FPS", fps);
-			textObj.text = format;
+			textObj.text = System.String.Format("{0:F2} FPS", fps);
 			
 			timeleft = updateInterval;
 			accum = 0;

@@ -57,8 +57,7 @@ public class ZFrogSpawner : MonoBehaviour, ZIGameStateListener {
             ZGameStateManager.m_InstanceRef.EnableOption(ZGameStateManager.GameplayOptions.MULTIPLAYER);
         }
                 
-        ZPlayerDeathVolume deathVolume = null;
-        deathVolume = GetComponentInChildren<ZPlayerDeathVolume>();
+        ZPlayerDeathVolume deathVolume = GetComponentInChildren<ZPlayerDeathVolume>();
         if (deathVolume)
         {
             deathVolume.gameObject.SetActiveRecursively(false);

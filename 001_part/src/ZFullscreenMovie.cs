@@ -13,15 +13,13 @@ public class ZFullscreenMovie : ScriptableObject
 	}
 	public void PlayFullscreenMovie(string MovieToPlay)
 	{
-		string toprint = "No Movie Player " + MovieToPlay;
-		Debug.Log(toprint);
+		Debug.Log("No Movie Player " + MovieToPlay);
 	}
 
 	
 	public bool IsPlaying()
 	{
-		bool ret = false;
-		return ret;
+		return false;
 	}
 	
 	public void StopFullscreenMovie()

@@ -2160,7 +2160,7 @@ public class ZGameStateManager
 	static List<ZCoopTileBehaviour> m_CoopTiles;
 	static List<ZSyncPathBehaviour> m_Paths;
 	
-	bool bPlayerProfileInitted = new bool();
+	bool bPlayerProfileInitted = false;
 	
 	public ZChallengeMode	m_ChallengeMode;
 	public uint	m_LastEliminated;

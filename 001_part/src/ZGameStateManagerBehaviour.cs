@@ -36,7 +36,7 @@ public class ZGameStateManagerBehaviour : MonoBehaviour
 			
 			ZGameStateManager.m_InstanceRef.SpawnerSetup();
 		
-		GameObject playerObj = Instantiate(Resources.Load("DebugObject")) as GameObject;
+		Instantiate(Resources.Load("DebugObject"));
 	}
 	
 	public bool m_HasMenu = true;

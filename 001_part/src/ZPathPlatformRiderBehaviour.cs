@@ -39,8 +39,7 @@ public class ZPathPlatformRiderBehaviour  : MonoBehaviour, ZPathPlatformRider {
 	{
 		m_IsOnPlatform = true;
 
-		Vector3 j = m_Trolley.transform.position;
-		Debug.DrawRay( j, dir*7.50f, Color.yellow );
+		Debug.DrawRay( m_Trolley.transform.position, dir*7.50f, Color.yellow );
 		m_Trolley.transform.Translate( dir*deltaTime );
 	}
 	
