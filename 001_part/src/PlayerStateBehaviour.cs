@@ -1168,20 +1168,20 @@ public class ZPlayerStateBehaviour : MonoBehaviour
   	public void OnSpawnFlyParticle()
   	{
     	uint levelType = ZGameStateManager.m_InstanceRef.GetLevelType();
-    	string particleLical;
+    	string particlePickup;
     	string particleWarp;
     	switch( levelType )
     	{
     		case (uint)ZGameStateManager.LevelType.DDR:
-    			particleLical = "Particles/FlyPickupNX";
+    			particlePickup = "Particles/FlyPickupNX";
     			particleWarp = "Particles/FlyBurst";
     			break;
     		default:
-    			particleLical = "Particles/FlyPickup";
+    			particlePickup = "Particles/FlyPickup";
     			particleWarp = "Particles/FlyBurst";
     			break;
     	}
-    	GameObject particle = (GameObject)Instantiate( Resources.Load(particleLical), transform.localPosition, Quaternion.identity );
+    	GameObject particle = (GameObject)Instantiate( Resources.Load(particlePickup), transform.localPosition, Quaternion.identity );
     	ZSyncPathScoreBehaviour syncscript = particle.GetComponent<ZSyncPathScoreBehaviour>();
     	ZSyncPathBehaviour pathscript = GetComponent<ZSyncPathBehaviour>();
     	syncscript.m_Path = pathscript;

@@ -43,7 +43,7 @@ public class ZAILadyFrog : MonoBehaviour {
 		m_Wait = 0;
 		m_Delta = 0;
 		
-		ZMovingDeathVolumeBehaviour[] callist = (ZMovingDeathVolumeBehaviour[])FindObjectsOfType(typeof(ZMovingDeathVolumeBehaviour));
+		ZMovingDeathVolumeBehaviour[] hazards = (ZMovingDeathVolumeBehaviour[])FindObjectsOfType(typeof(ZMovingDeathVolumeBehaviour));
 		
 		m_DeathVolumes = new List<ZMovingDeathVolumeBehaviour>[m_Rows];
 		
@@ -52,29 +52,29 @@ public class ZAILadyFrog : MonoBehaviour {
 			m_DeathVolumes[i] = new List<ZMovingDeathVolumeBehaviour>();
 		}
 		
-		for(int i=0; i<callist.Length; i++)
+		for(int i=0; i<hazards.Length; i++)
 		{
 			// Positions outside the grid are clamped into the first or last row.
-			int index = (int)(callist[i].transform.position.z-m_MinZ+m_Bias);
+			int index = (int)(hazards[i].transform.position.z-m_MinZ+m_Bias);
 			
 			index = Mathf.Clamp(index, 0, m_Rows-1);
 			
-			m_DeathVolumes[index].Add(callist[i]);
+			m_DeathVolumes[index].Add(hazards[i]);
 		}
 		
-		ZSyncPathBehaviour[] callist2 = (ZSyncPathBehaviour[])FindObjectsOfType(typeof(ZSyncPathBehaviour)); 
+		ZSyncPathBehaviour[] paths = (ZSyncPathBehaviour[])FindObjectsOfType(typeof(ZSyncPathBehaviour)); 
 		
 		m_Speeds = new float[m_Rows];
 		
 		// Rows with no path keep speed 0, and where a row has several paths the last one found
 		// wins.
-		for(int i=0; i<callist2.Length;i++)
+		for(int i=0; i<paths.Length;i++)
 		{
-			int index = (int)(callist2[i].transform.position.z-m_MinZ+m_Bias);
+			int index = (int)(paths[i].transform.position.z-m_MinZ+m_Bias);
 			
 			index = Mathf.Clamp(index, 0, m_Rows-1);
 			
-			m_Speeds[index] = callist2[i].m_Speed;
+			m_Speeds[index] = paths[i].m_Speed;
 		}
 	}
 	

@@ -488,10 +488,10 @@ public class ZGameStateManager
 		SetBulletTime (false);
 		m_GoalsFilled = 0;
 		
-		GameObject[] oplayer = GameObject.FindGameObjectsWithTag ("Player");
+		GameObject[] players = GameObject.FindGameObjectsWithTag ("Player");
 		
-		for (int i = 0; i < oplayer.Length; ++i) {
-			ZPlayerStateBehaviour pState = oplayer [i].GetComponent<ZPlayerStateBehaviour> ();
+		for (int i = 0; i < players.Length; ++i) {
+			ZPlayerStateBehaviour pState = players [i].GetComponent<ZPlayerStateBehaviour> ();
 			uint id = 0;
 			
 			if (pState) {
@@ -513,7 +513,7 @@ public class ZGameStateManager
 					
 					
 					
-					InitializePlayer (id, oplayer [i]);
+					InitializePlayer (id, players [i]);
 					AddPlayer ((int)id );
 				}
 			}

@@ -123,9 +123,9 @@ public class ZMobileInputManager
 	
 	public uint GetMobileUIActions()
 	{
-		uint ping = (uint)CurrentMobUIAction;
+		uint action = (uint)CurrentMobUIAction;
 		CurrentMobUIAction = MobileUI_Button.MobUI_None;
-		return ping;
+		return action;
 	}
 
 	public uint GetJoyStickButtons(uint joystickId)

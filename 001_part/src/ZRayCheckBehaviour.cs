@@ -21,11 +21,11 @@ public class ZRayCheckBehaviour : MonoBehaviour
 		if( m_Train )
 		{
 			float x = m_Train.transform.position.x;
-			float y = m_Player.transform.position.x;
+			float x1 = m_Player.transform.position.x;
 			float z = m_Train.transform.position.z;
 			float z1 = m_Player.transform.position.z;
 			
-			if( z1 < z + (700.0f) && z1 > z - (700.0f) && x > y )
+			if( z1 < z + (700.0f) && z1 > z - (700.0f) && x > x1 )
 			{
 				m_Player.transform.Translate( 10.0f, 0.0f, 0.0f );
 			}
@@ -54,8 +54,8 @@ public class ZRayCheckBehaviour : MonoBehaviour
 				{
 					Vector3 pos = transform.position;
 					pos.y += 10*64.0f;
-			        GameObject mytransform = (GameObject) Instantiate(m_DeathEffect, pos, transform.localRotation );
-					Destroy( mytransform, 3.0f );
+			        GameObject effect = (GameObject) Instantiate(m_DeathEffect, pos, transform.localRotation );
+					Destroy( effect, 3.0f );
 				}
 				
 				m_Player.position = m_Spawn.position;

@@ -40,11 +40,11 @@ public class ZTileUnlockBehaviour : MonoBehaviour {
                 return;
             }
 
-            ZCoopTileBehaviour cohopped = m_Tiles.Dequeue();
+            ZCoopTileBehaviour tile = m_Tiles.Dequeue();
             
             // only unlock if player has painted it themselves
-            if( cohopped.m_CurrentMaterialId == m_Player.m_PlayerId + 1 ) {
-                cohopped.UnLockTile();
+            if( tile.m_CurrentMaterialId == m_Player.m_PlayerId + 1 ) {
+                tile.UnLockTile();
                 m_Wait = m_Delay;
             }
         }
